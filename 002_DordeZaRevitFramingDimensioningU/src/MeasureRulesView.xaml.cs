@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+using DordeZa.Revit.FramingDimensioning.UI.ViewModels;
+
+namespace DordeZa.Revit.FramingDimensioning.UI.Views
+{
+    public partial class MeasureRulesView : 
+        UserControl
+    {
+        public MeasureRulesView()
+        {
+            // Must run first: it creates the XAML-declared content and named elements.
+            InitializeComponent();
+        }        
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using Ac.AppApi.v3_0_2.Controllers.Interfaces;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+namespace DordeZa.Revit.WallReinforcement.Commands
+{
+    /// <summary>
+    /// Manual transaction mode means Revit opens no transaction, so Core has to open one around any
+    /// model change.
+    /// </summary>
+    [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
+    [Autodesk.Revit.Attributes.Regeneration(Autodesk.Revit.Attributes.RegenerationOption.Manual)]
+    public class cDeleteOnlyWallReinforcement : IExternalCommand, ISmartRevitAppWithResult
+    {
+        public Autodesk.Revit.UI.Result Execute(
+            Autodesk.Revit.UI.ExternalCommandData commandData,
+            ref string message,
+            Autodesk.Revit.DB.ElementSet elements)
+        {
+            // Only the UI application is passed on; the message and element set arguments go
+            // unused.
+            return Execute(commandData.Application);
+        }
+
+        public static Autodesk.Revit.UI.Result Execute(Autodesk.Revit.UI.UIApplication UiApp)
+        {
+            cDeleteOnlyWallReinforcement app = new cDeleteOnlyWallReinforcement();
+            return app.Start(UiApp);
+        }
+
+        public Autodesk.Revit.UI.Result Start(Autodesk.Revit.UI.UIApplication UiApp)
+        {
+            Core.Core core = new Core.Core();
+            core.UiApp = UiApp;
+            // The class name is the action key that Core dispatches on, so renaming the class
+            // changes which action runs.
+            core.Action = this.GetType().Name;
+            core.ActionParam = "";
+            core.Start();
+            return core.Result;
+        }
+    }
+}

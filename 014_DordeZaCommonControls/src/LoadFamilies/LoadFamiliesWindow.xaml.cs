@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using DordeZa.HelpWindow.UI.ColorTheme;
+using DordeZa.HelpWindow.UI.Window.Base;
+using DordeZa.Wpf.Preload;
+
+namespace DordeZa.CommonControls.LoadFamilies
+{
+    public partial class LoadFamiliesWindow : HelpWindow.ToolTipModlessWindow.HelpWindowBase
+    {
+        public LoadFamiliesWindow()
+        {
+            // Called ahead of InitializeComponent, so it completes before this window's XAML is
+            // loaded.
+            Preloader.Load();
+            InitializeComponent();
+        }
+    }
+}
