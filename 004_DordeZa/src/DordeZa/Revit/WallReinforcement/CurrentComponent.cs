@@ -16,18 +16,18 @@ namespace DordeZa.Revit.WallReinforcement
         static CurrentComponent()
         {
             if (CurrentPackage.Package == null)
-                throw new Exception(Tallenex.Mui.Localization.GetString("messageUnableToLoadProductInformation") + CurrentComponentId.Id + "')");
+                throw new Exception(Ac.Mui.Localization.GetString("messageUnableToLoadProductInformation") + CurrentComponentId.Id + "')");
 
             Component = CurrentPackage.Package.Components.GetComponent(CurrentComponentId.Id);
             if (Component == null)
-                throw new Exception(Tallenex.Mui.Localization.GetString("messageSoftware") + CurrentComponentId.Id + Tallenex.Mui.Localization.GetString("messageNotFoundInProduct") + CurrentPackage.Package.Definition.Id + "')");
+                throw new Exception(Ac.Mui.Localization.GetString("messageSoftware") + CurrentComponentId.Id + Ac.Mui.Localization.GetString("messageNotFoundInProduct") + CurrentPackage.Package.Definition.Id + "')");
 
             if (CurrentPackage.InstalledPackage == null)
-                throw new Exception(Tallenex.Mui.Localization.GetString("messageUnableToLoadInstalledProduct") + CurrentComponentId.Id + "')");
+                throw new Exception(Ac.Mui.Localization.GetString("messageUnableToLoadInstalledProduct") + CurrentComponentId.Id + "')");
 
             InstalledComponent = CurrentPackage.InstalledPackage.InstalledComponents.GetInstalledComponent(CurrentComponentId.Id);
             if (InstalledComponent == null)
-                throw new Exception(Tallenex.Mui.Localization.GetString("messageInstalledSoftware") + CurrentComponentId.Id + Tallenex.Mui.Localization.GetString("messageNotFoundInProduct") + CurrentPackage.InstalledPackage.Id + "')");
+                throw new Exception(Ac.Mui.Localization.GetString("messageInstalledSoftware") + CurrentComponentId.Id + Ac.Mui.Localization.GetString("messageNotFoundInProduct") + CurrentPackage.InstalledPackage.Id + "')");
         }
     }
 }

@@ -45,7 +45,7 @@ namespace DordeZa.Revit.WallReinforcement
             }
             catch (Exception e)
             {
-                System.Windows.Forms.MessageBox.Show(Tallenex.Mui.Localization.GetString("messageUnableToLoadProductInf") + Environment.NewLine + Tallenex.Mui.Localization.GetString("messageReinstallProduct"));
+                System.Windows.Forms.MessageBox.Show(Ac.Mui.Localization.GetString("messageUnableToLoadProductInf") + Environment.NewLine + Ac.Mui.Localization.GetString("messageReinstallProduct"));
                 LoggingUtility.ExceptionHandlingForms.ExceptionHandler.Show(e);
                 return false;
             }

@@ -1,0 +1,9 @@
+namespace DordeZa.GeometryAnalyzer.Models;
+
+public class CutInfo
+{
+}
+
+public class FaceInfo
+{
+}

@@ -1,0 +1,7 @@
+namespace DordeZa.Revit.ExcelReader.Utils
+{
+	public interface IArgument<T>
+	{
+		T Value { get; }
+	}
+}
