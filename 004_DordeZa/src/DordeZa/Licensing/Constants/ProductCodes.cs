@@ -1,0 +1,7 @@
+namespace DordeZa.Licensing.Constants
+{
+    public static class ProductCodes
+    {
+        public const string WallReinforcement = "WallReinforcement";
+    }
+}
