@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 
-using DordeZa.Revit.FramingDimensioning.UI.ViewModels;
 
 namespace DordeZa.Revit.FramingDimensioning.UI.Views
 {

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using DordeZa.HelpWindow.UI.ColorTheme;
-using DordeZa.HelpWindow.UI.Window.Base;
 using DordeZa.Wpf.Preload;
 
 namespace DordeZa.CommonControls.LoadFamilies

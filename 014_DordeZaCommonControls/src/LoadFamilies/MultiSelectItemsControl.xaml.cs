@@ -1,8 +1,5 @@
 using System.Windows.Controls;
 using System.Xml.Serialization;
-using DordeZa.HelpWindow.DefineData.Helpers;
-using DordeZa.HelpWindow.UI.Window.HelpWindows;
-using DordeZa.HelpWindow.UI.Window.HelpWindows.Heplers;
 
 namespace DordeZa.CommonControls.LoadFamilies;
 

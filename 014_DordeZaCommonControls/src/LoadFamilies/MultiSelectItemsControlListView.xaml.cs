@@ -1,4 +1,3 @@
-using DordeZa.Repository.Windows;
 using System.Windows.Controls;
 
 namespace DordeZa.CommonControls.LoadFamilies

@@ -14,8 +14,8 @@ namespace DordeZa.CommonControls.LoadFamilies
         public string SelectWebColumnCaption { get; set; }
         public string DisplayColumnCaption { get; set; }
 
-        private List<MultiSelectItemModel<T>> _items = new List<MultiSelectItemModel<T>>();
-        public List<MultiSelectItemModel<T>> Items//イベントを発生させます
+        private List<SelectItemModel<T>> _items = new List<SelectItemModel<T>>();
+        public List<SelectItemModel<T>> Items//イベントを発生させます
         {
             get
             {

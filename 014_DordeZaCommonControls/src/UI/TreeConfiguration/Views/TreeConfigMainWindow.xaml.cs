@@ -1,0 +1,60 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using DordeZa.CommonControls.UI.TreeConfiguration.Classes;
+using DordeZa.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
+
+namespace DordeZa.CommonControls.UI.TreeConfiguration.Views
+{
+    /// <summary>
+    /// Shows the nodes of a tree model; the chosen node's tabs edit their Data in a property grid.
+    /// </summary>
+    public partial class TreeConfigMainWindow
+    {
+        public TreeConfigMainWindow(TreeWindowVM model)
+        {
+            InitializeComponent();
+            SetModel(model);
+            Closing += ViewClosing;
+        }
+
+        public void SetModel(TreeWindowVM model)
+        {
+            if (DataContext is TreeWindowVM previous)
+                previous.Close -= CloseView;
+            DataContext = model;
+            model.Close += CloseView;
+            DataGrid.SelectedObject = null;
+        }
+
+        private void NodesTree_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            TabsControl.SelectedIndex = 0;
+            DataGrid.SelectedObject = (e.NewValue as TreeViewNodeProvider)?.Data;
+        }
+
+        private void TabsControl_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (TabsControl.SelectedItem is ITreeViewTabProvider tab)
+                DataGrid.SelectedObject = tab.Data;
+        }
+
+        private void OkButton_OnClick(object sender, RoutedEventArgs e)
+        {
+            ((TreeWindowVM)DataContext).CloseView(true);
+        }
+
+        private void ViewClosing(object sender, CancelEventArgs e)
+        {
+            var model = (TreeWindowVM)DataContext;
+            if (!model.CanClose(null))
+                e.Cancel = true;
+        }
+
+        private void CloseView(bool dialogResult)
+        {
+            ((TreeWindowVM)DataContext).Close -= CloseView;
+            DialogResult = dialogResult;
+        }
+    }
+}
