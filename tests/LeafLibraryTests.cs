@@ -155,7 +155,7 @@ namespace DordeZa.Tests
         {
             var document = TestDocument.Open(out _);
             var level = Level.Create(document, 0);
-            var wall = Wall.Create(document, Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)), level.Id, false);
+            var wall = Wall.Create(document, Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)), WallType.Create(document, "Concrete", 1).Id, level.Id, 10, 0, false, true);
             var other = Level.Create(document, 3);
             var data = new InsertedElementData();
             data.AddItem(level, wall);
@@ -173,7 +173,7 @@ namespace DordeZa.Tests
         {
             var document = TestDocument.Open(out _);
             var level = Level.Create(document, 0);
-            Wall.Create(document, Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)), level.Id, false);
+            Wall.Create(document, Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)), WallType.Create(document, "Concrete", 1).Id, level.Id, 10, 0, false, true);
             var provider = new ElementsProviderOfType(typeof(Level));
             Assert.Equal(new Element[] { level }, provider.Provide(document));
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
-using DordeZa.CollectionExtensions;
 using DordeZa.Revit.InsertExtensions.Model.Base;
 using DordeZa.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
 using DordeZa.Revit.InsertExtensions.Searching.ElementSearchers;

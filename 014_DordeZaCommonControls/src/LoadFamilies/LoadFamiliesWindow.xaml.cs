@@ -13,5 +13,10 @@ namespace DordeZa.CommonControls.LoadFamilies
             Preloader.Load();
             InitializeComponent();
         }
+
+        private void LoadButton_OnClick(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
     }
 }

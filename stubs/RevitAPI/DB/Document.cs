@@ -42,6 +42,83 @@ namespace Autodesk.Revit.DB
         public virtual string Name { get; set; } = "";
         public Category Category { get; protected internal set; }
         public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
+
+        private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
+
+        /// <summary>
+        /// Stand-in: every parameter the add-in names exists, empty until set.
+        /// </summary>
+        public Parameter LookupParameter(string name)
+        {
+            if (!_parameters.TryGetValue(name, out var parameter))
+                _parameters[name] = parameter = new Parameter(this, name);
+            return parameter;
+        }
+
+        public Parameter get_Parameter(BuiltInParameter parameter) => LookupParameter(parameter.ToString());
+
+        public bool IsHidden(View view) => view.Hides(Id);
+
+        public virtual GeometryObject GetGeometryObjectFromReference(Reference reference) => null;
+
+        public static ChangeType GetChangeTypeAny() => ChangeType.Any;
+        public static ChangeType GetChangeTypeGeometry() => ChangeType.Geometry;
+        public static ChangeType GetChangeTypeElementAddition() => ChangeType.Addition;
+
+        internal void Changed() => Document?.MarkModified(this);
+    }
+
+    public enum BuiltInParameter
+    {
+        INVALID = -1,
+        FAMILY_WIDTH_PARAM,
+        FAMILY_HEIGHT_PARAM,
+        INSTANCE_SILL_HEIGHT_PARAM,
+        ALL_MODEL_INSTANCE_COMMENTS,
+    }
+
+    public enum StorageType { None, Integer, Double, String }
+
+    public class Definition
+    {
+        internal Definition(string name) { Name = name; }
+        public string Name { get; }
+    }
+
+    /// <summary>
+    /// Stand-in parameter: holds a text or a number, and changing it changes its element.
+    /// </summary>
+    public class Parameter
+    {
+        private readonly Element _element;
+        private object _value;
+
+        internal Parameter(Element element, string name)
+        {
+            _element = element;
+            Definition = new Definition(name);
+        }
+
+        public Definition Definition { get; }
+        public bool HasValue => _value != null;
+        public StorageType StorageType => _value switch { string => StorageType.String, double => StorageType.Double, int => StorageType.Integer, _ => StorageType.None };
+        public string AsString() => _value as string ?? _value?.ToString();
+        public double AsDouble() => _value is double d ? d : _value is int i ? i : 0;
+        public int AsInteger() => _value is int i ? i : 0;
+        public bool Set(string value) => Assign(value);
+        public bool Set(double value) => Assign(value);
+        public bool Set(int value) => Assign(value);
+
+        private bool Assign(object value)
+        {
+            if (_element.Document != null && _element.Document.GetElement(_element.Id) == _element)
+                _element.Document.RequireTransaction();
+            _value = value;
+            _element.Changed();
+            return true;
+        }
+
+        internal void Initialize(object value) => _value = value;
     }
 
     public class ElementType : Element
@@ -82,6 +159,9 @@ namespace Autodesk.Revit.DB
         public string PathName { get; set; } = "";
         public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
         public bool IsModifiable => OpenTransaction != null;
+        public Creation.Document Create => new Creation.Document(this);
+        /// <summary>The view the user has open; the stand-in lets the caller set it.</summary>
+        public View ActiveView { get; set; }
 
         internal IEnumerable<Element> AllElements => _elements.Values;
 
@@ -108,7 +188,9 @@ namespace Autodesk.Revit.DB
             ids.ToList().SelectMany(Delete).ToList();
 
         /// <summary>
-        /// Reads no family file format: a family named after the file, with one type of the same name.
+        /// The stand-in's family file is plain text: "key=value" lines, of which Category (a
+        /// BuiltInCategory name), Width and Height (feet) are read. The family is named after the
+        /// file and has one type of the same name.
         /// </summary>
         public bool LoadFamily(string filename, out Family family)
         {
@@ -119,8 +201,15 @@ namespace Autodesk.Revit.DB
             var name = System.IO.Path.GetFileNameWithoutExtension(filename);
             if (new FilteredElementCollector(this).OfClass(typeof(Family)).Any(f => f.Name == name))
                 return false;
+            var values = System.IO.File.ReadAllLines(filename).Select(l => l.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
+                .ToDictionary(p => p[0].Trim(), p => p[1].Trim());
             family = new Family(this, name);
-            new FamilySymbol(this, family, name);
+            if (values.TryGetValue("Category", out var category) && Enum.TryParse(category, out BuiltInCategory builtIn))
+                family.FamilyCategory = new Category(builtIn, category);
+            var symbol = new FamilySymbol(this, family, name);
+            foreach (var (key, parameter) in new[] { ("Width", BuiltInParameter.FAMILY_WIDTH_PARAM), ("Height", BuiltInParameter.FAMILY_HEIGHT_PARAM) })
+                if (values.TryGetValue(key, out var text) && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var number))
+                    symbol.get_Parameter(parameter).Initialize(number);
             return true;
         }
 
@@ -132,6 +221,12 @@ namespace Autodesk.Revit.DB
             element.Id = new ElementId(_nextId++);
             _elements[element.Id] = element;
             OpenTransaction.Added.Add(element);
+        }
+
+        internal void MarkModified(Element element)
+        {
+            if (OpenTransaction != null && !OpenTransaction.Added.Contains(element))
+                OpenTransaction.Modified.Add(element.Id);
         }
 
         internal void Undo(Transaction transaction)
@@ -156,6 +251,7 @@ namespace Autodesk.Revit.DB
         private readonly Document _document;
         internal readonly List<Element> Added = new List<Element>();
         internal readonly List<Element> Deleted = new List<Element>();
+        internal readonly HashSet<ElementId> Modified = new HashSet<ElementId>();
         private TransactionStatus _status = TransactionStatus.Uninitialized;
         private TransactionGroup _group;
 
@@ -177,6 +273,7 @@ namespace Autodesk.Revit.DB
                 throw new Exceptions.InvalidOperationException("A transaction needs a name before it starts.");
             Added.Clear();
             Deleted.Clear();
+            Modified.Clear();
             _document.OpenTransaction = this;
             _group = TransactionGroup.OpenGroupOf(_document);
             return _status = TransactionStatus.Started;
@@ -185,6 +282,7 @@ namespace Autodesk.Revit.DB
         public TransactionStatus Commit()
         {
             RequireStarted();
+            UpdaterRegistry.Notify(_document, Added.Select(e => e.Id).ToList(), Modified.ToList(), Deleted.Select(e => e.Id).ToList());
             _document.OpenTransaction = null;
             _group?.Committed.Add(this);
             _status = TransactionStatus.Committed;

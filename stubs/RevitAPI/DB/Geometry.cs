@@ -146,3 +146,14 @@ namespace Autodesk.Revit.Exceptions
         public OperationCanceledException() : base("The user aborted the pick operation.") { }
     }
 }
+
+namespace Autodesk.Revit.DB
+{
+    public class Plane : GeometryObject
+    {
+        private Plane(XYZ normal, XYZ origin) { Normal = normal.Normalize(); Origin = origin; }
+        public XYZ Normal { get; }
+        public XYZ Origin { get; }
+        public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin) => new Plane(normal, origin);
+    }
+}

@@ -102,3 +102,26 @@ namespace Autodesk.Revit.UI
             new TaskDialog(title) { MainInstruction = mainInstruction, CommonButtons = buttons }.Show();
     }
 }
+
+namespace Autodesk.Revit.UI
+{
+    public enum ExternalEventRequest { Accepted, Pending, Denied, TimedOut }
+
+    public interface IExternalEventHandler
+    {
+        void Execute(UIApplication app);
+        string GetName();
+    }
+
+    /// <summary>
+    /// Stand-in: Raise only records the request; Revit would run the handler when it is idle.
+    /// </summary>
+    public class ExternalEvent
+    {
+        private ExternalEvent(IExternalEventHandler handler) { Handler = handler; }
+        public IExternalEventHandler Handler { get; }
+        public int Raised { get; private set; }
+        public static ExternalEvent Create(IExternalEventHandler handler) => new ExternalEvent(handler);
+        public ExternalEventRequest Raise() { Raised++; return ExternalEventRequest.Accepted; }
+    }
+}

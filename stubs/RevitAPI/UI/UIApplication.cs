@@ -33,18 +33,53 @@ namespace Autodesk.Revit.UI
 
     public class UIDocument
     {
-        public UIDocument(Document document) { Document = document; }
+        public UIDocument(Document document)
+        {
+            Document = document;
+            Selection = new Selection.Selection { Document = document };
+        }
 
         public Document Document { get; }
-        public Selection.Selection Selection { get; } = new Selection.Selection();
+        public Selection.Selection Selection { get; }
+        public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
     }
 }
 
 namespace Autodesk.Revit.UI.Selection
 {
+    public enum ObjectType { Nothing, Element, PointOnElement, Edge, Face, LinkedElement, Subelement }
+
+    public interface ISelectionFilter
+    {
+        bool AllowElement(Element element);
+        bool AllowReference(Reference reference, XYZ position);
+    }
+
     public class Selection
     {
         private readonly List<ElementId> _selected = new List<ElementId>();
+
+        /// <summary>
+        /// The user's picks, queued by the caller: each pick takes the next entry, and with none
+        /// left it is cancelled as on Esc. Picks the filter does not allow are left out.
+        /// </summary>
+        public readonly Queue<IList<Reference>> Picks = new Queue<IList<Reference>>();
+
+        internal Document Document { get; set; }
+
+        public Reference PickObject(ObjectType objectType, string prompt = "") => PickObject(objectType, null, prompt);
+
+        public Reference PickObject(ObjectType objectType, ISelectionFilter filter, string prompt = "") =>
+            PickObjects(objectType, filter, prompt).FirstOrDefault() ?? throw new Exceptions.OperationCanceledException();
+
+        public IList<Reference> PickObjects(ObjectType objectType, string prompt = "") => PickObjects(objectType, null, prompt);
+
+        public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter filter, string prompt = "")
+        {
+            if (Picks.Count == 0)
+                throw new Exceptions.OperationCanceledException();
+            return Picks.Dequeue().Where(r => filter == null || (filter.AllowElement(Document.GetElement(r)) && filter.AllowReference(r, null))).ToList();
+        }
 
         public ICollection<ElementId> GetElementIds() => _selected.ToList();
         public void SetElementIds(ICollection<ElementId> ids)

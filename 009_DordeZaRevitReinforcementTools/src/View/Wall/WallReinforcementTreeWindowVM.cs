@@ -2,22 +2,22 @@ using DordeZa.CommonControls.UI.TreeConfiguration.Classes;
 using DordeZa.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
 using System;
 using System.Windows;
-using DordeZa.Revit.ReinforcementTools.Help;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using DordeZa.Wpf.Extensions.ObservableCollections;
 using DordeZa.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model;
 using Autodesk.Revit.DB.Structure;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Wall;
 using System.Collections.Specialized;
-using DordeZa.Revit.ReinforcementTools.NoneReinforcementArea;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using DordeZa.Revit.ReinforcementTools.Views.Windows;
 using DordeZa.Revit.ReinforcementTools.Services;
+using Tallenex.Revit.SmartReinforcement.ReinforcementParameters;
 
 namespace DordeZa.Revit.ReinforcementTools.View.Wall
 {

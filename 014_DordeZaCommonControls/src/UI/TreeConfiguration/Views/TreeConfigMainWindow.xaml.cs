@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -30,13 +32,34 @@ namespace DordeZa.CommonControls.UI.TreeConfiguration.Views
         private void NodesTree_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             TabsControl.SelectedIndex = 0;
-            DataGrid.SelectedObject = (e.NewValue as TreeViewNodeProvider)?.Data;
+            Show((e.NewValue as TreeViewNodeProvider)?.Data);
         }
 
         private void TabsControl_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (TabsControl.SelectedItem is ITreeViewTabProvider tab)
-                DataGrid.SelectedObject = tab.Data;
+                Show(tab.Data);
+        }
+
+        /// <summary>
+        /// Shows the data in the property grid, its nested settings expandable.
+        /// </summary>
+        private void Show(object data)
+        {
+            MakeExpandable(data?.GetType(), new HashSet<Type>());
+            DataGrid.SelectedObject = data;
+        }
+
+        private static void MakeExpandable(Type type, HashSet<Type> done)
+        {
+            if (type == null || !type.IsClass || type == typeof(string) || !done.Add(type))
+                return;
+            foreach (var property in type.GetProperties())
+                if (property.PropertyType.IsClass && property.PropertyType != typeof(string) && property.PropertyType.Namespace?.StartsWith("System") != true)
+                {
+                    TypeDescriptor.AddAttributes(property.PropertyType, new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
+                    MakeExpandable(property.PropertyType, done);
+                }
         }
 
         private void OkButton_OnClick(object sender, RoutedEventArgs e)

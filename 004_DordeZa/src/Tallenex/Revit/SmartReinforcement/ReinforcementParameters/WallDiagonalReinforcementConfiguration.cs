@@ -11,6 +11,8 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
     {
         public bool CreateOpeningsDiagonalBars { get; set; } = true;
         public bool CreatePerimeterDiagonalBars { get; set; } = true;
+        public bool CreateDoorsDiagonalBars { get; set; } = true;
+        public bool CreateWindowsDiagonalBars { get; set; } = true;
 
         /// <summary>
         /// Each group gets its own settings instances, so editing opening bars never changes
@@ -18,6 +20,8 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
         /// </summary>
         public OpeningDiagonalBarSettings OpeningDiagonalBarSettings { get; set; } = new OpeningDiagonalBarSettings();
         public PerimeterDiagonalBarSettings PerimeterDiagonalBarSettings { get; set; } = new PerimeterDiagonalBarSettings();
+        public OpeningDiagonalBarSettings DoorDiagonalBarSettings { get; set; } = new OpeningDiagonalBarSettings();
+        public OpeningDiagonalBarSettings WindowDiagonalBarSettings { get; set; } = new OpeningDiagonalBarSettings();
     }
 
     public class OpeningDiagonalBarSettings

@@ -12,6 +12,11 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
         public WallDiagonalReinforcementConfiguration WallDiagonalBars { get; set; } = new WallDiagonalReinforcementConfiguration();
         public WallStraightReinforcementConfiguration WallStraightBars { get; set; } = new WallStraightReinforcementConfiguration();
         public WallUStirrupReinforcementConfiguration WallUStirrups { get; set; } = new WallUStirrupReinforcementConfiguration();
+        public WallCommonSettings CommonSettings { get; set; } = new WallCommonSettings();
+        public WallMainBarsConfiguration WallMainBars { get; set; } = new WallMainBarsConfiguration();
+        public WallConnectionsConfiguration WallConnections { get; set; } = new WallConnectionsConfiguration();
+        public WallAdditionalBarsConfiguration WallAdditionalBars { get; set; } = new WallAdditionalBarsConfiguration();
+        public WallFabricSheetsConfiguration WallFabricSheets { get; set; } = new WallFabricSheetsConfiguration();
 
 
         public void SaveOpeningReinforcementConfiguration(string fullPath)

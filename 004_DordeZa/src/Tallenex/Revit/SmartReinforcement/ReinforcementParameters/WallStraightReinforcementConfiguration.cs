@@ -11,9 +11,21 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
     {
         public bool CreateOpeningsStraightBars { get; set; } = true;
         public bool CreatePerimeterStraightBars { get; set; } = true;
+        public bool CreateDoorsStraightBars { get; set; } = true;
+        public bool CreateWindowsStraightBars { get; set; } = true;
+        public bool CreateAdditionalStraightBars { get; set; } = false;
 
         public OpeningStraightBarSettings OpeningStraightBarSettings { get; set; } = new OpeningStraightBarSettings();
         public PerimeterStraightBarSettings PerimeterStraightBarSettings { get; set; } = new PerimeterStraightBarSettings();
+        /// <summary>
+        /// Doors have no bottom side, so their bottom settings are not used.
+        /// </summary>
+        public OpeningStraightBarSettings DoorStraightBarSettings { get; set; } = new OpeningStraightBarSettings();
+        public OpeningStraightBarSettings WindowStraightBarSettings { get; set; } = new OpeningStraightBarSettings();
+        /// <summary>
+        /// A second set of perimeter bars, further in by its own cover.
+        /// </summary>
+        public PerimeterStraightBarSettings AdditionalStraightBarSettings { get; set; } = new PerimeterStraightBarSettings();
     }
 
     /// <summary>

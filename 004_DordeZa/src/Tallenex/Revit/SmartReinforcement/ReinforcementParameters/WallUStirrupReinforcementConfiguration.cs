@@ -11,9 +11,13 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
     {
         public bool CreateOpeningsUStirrups { get; set; } = true;
         public bool CreatePerimeterUStirrups { get; set; } = true;
+        public bool CreateDoorsUStirrups { get; set; } = true;
+        public bool CreateWindowsUStirrups { get; set; } = true;
 
         public OpeningUStirrupSettings OpeningUStirrupSettings { get; set; } = new OpeningUStirrupSettings();
         public PerimeterUStirrupSettings PerimeterUStirrupSettings { get; set; } = new PerimeterUStirrupSettings();
+        public OpeningUStirrupSettings DoorUStirrupSettings { get; set; } = new OpeningUStirrupSettings();
+        public OpeningUStirrupSettings WindowUStirrupSettings { get; set; } = new OpeningUStirrupSettings();
     }
 
     public class OpeningUStirrupSettings

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using Autodesk.Revit.UI;
+using DordeZa.CommonControls.UI.TreeConfiguration.Classes;
+using DordeZa.CommonControls.UI.TreeConfiguration.Views;
+using DordeZa.Repository.Configuration;
+using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
+using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model;
+
+namespace DordeZa.Revit.ReinforcementTools.View;
+
+/// <summary>
+/// The configurator of one repository: the repository manager chooses, adds, copies and deletes
+/// configurations, and the tree window edits the chosen one.
+/// </summary>
+internal static class ConfigurationsWindow
+{
+    /// <summary>
+    /// With saveOnOk, OK saves the configurations and makes the chosen one current; with chooseOnly
+    /// it only makes the chosen one current.
+    /// </summary>
+    public static void Show<T>(UIApplication uiApp, string title, ConfigurationRepository<T> repository,
+        bool saveOnOk, bool chooseOnly, Func<T, TreeWindowVM> createModel, Func<T> createNew) where T : ConfigurationNameAndGuid
+    {
+        var window = new TreeConfigMainWindow(createModel(repository.CurrentConfiguration)) { Title = title };
+        var manager = window.RepositoryManager;
+        void Refresh(T chosen)
+        {
+            manager.ConfigurationsComboBox.ItemsSource = null;
+            manager.ConfigurationsComboBox.ItemsSource = repository.Configurations;
+            manager.ConfigurationsComboBox.SelectedItem = chosen;
+        }
+        T Chosen() => manager.ConfigurationsComboBox.SelectedItem as T ?? repository.CurrentConfiguration;
+        Refresh(repository.CurrentConfiguration);
+        manager.Chosen += (_, _) => window.SetModel(createModel(Chosen()));
+        manager.NewRequested += (_, _) =>
+        {
+            var created = createNew();
+            repository.Save(created);
+            Refresh(created);
+        };
+        manager.CopyRequested += (_, _) =>
+        {
+            var copy = Copy(Chosen(), uiApp);
+            repository.Save(copy);
+            Refresh(copy);
+        };
+        manager.DeleteRequested += (_, _) =>
+        {
+            if (repository.Configurations.Count > 1)
+                repository.Delete(Chosen());
+            Refresh(repository.CurrentConfiguration);
+        };
+        if (window.ShowDialog() != true)
+            return;
+        if (saveOnOk && !chooseOnly)
+            foreach (var configuration in repository.Configurations)
+                repository.Save(configuration);
+        repository.SetCurrent(Chosen());
+    }
+
+    private static T Copy<T>(T configuration, UIApplication uiApp) where T : ConfigurationNameAndGuid
+    {
+        var serializer = new XmlSerializer(typeof(T));
+        using var stream = new MemoryStream();
+        serializer.Serialize(stream, configuration);
+        stream.Position = 0;
+        var copy = (T)serializer.Deserialize(stream);
+        copy.ConfigurationName += " (copy)";
+        copy.GUID = Guid.NewGuid().ToString();
+        ConfigurationUtilities.CovertFromOldConfig(copy, false, uiApp.ActiveUIDocument.Document);
+        return copy;
+    }
+}
