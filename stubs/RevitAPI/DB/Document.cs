@@ -65,7 +65,7 @@ namespace Autodesk.Revit.DB
         public static ChangeType GetChangeTypeGeometry() => ChangeType.Geometry;
         public static ChangeType GetChangeTypeElementAddition() => ChangeType.Addition;
 
-        internal void Changed() => Document?.MarkModified(this);
+        internal void Changed(bool geometry = false) => Document?.MarkModified(this, geometry);
     }
 
     public enum BuiltInParameter
@@ -223,10 +223,13 @@ namespace Autodesk.Revit.DB
             OpenTransaction.Added.Add(element);
         }
 
-        internal void MarkModified(Element element)
+        internal void MarkModified(Element element, bool geometry)
         {
-            if (OpenTransaction != null && !OpenTransaction.Added.Contains(element))
-                OpenTransaction.Modified.Add(element.Id);
+            if (OpenTransaction == null || OpenTransaction.Added.Contains(element))
+                return;
+            OpenTransaction.Modified.Add(element.Id);
+            if (geometry)
+                OpenTransaction.GeometryModified.Add(element.Id);
         }
 
         internal void Undo(Transaction transaction)
@@ -252,6 +255,7 @@ namespace Autodesk.Revit.DB
         internal readonly List<Element> Added = new List<Element>();
         internal readonly List<Element> Deleted = new List<Element>();
         internal readonly HashSet<ElementId> Modified = new HashSet<ElementId>();
+        internal readonly HashSet<ElementId> GeometryModified = new HashSet<ElementId>();
         private TransactionStatus _status = TransactionStatus.Uninitialized;
         private TransactionGroup _group;
 
@@ -274,6 +278,7 @@ namespace Autodesk.Revit.DB
             Added.Clear();
             Deleted.Clear();
             Modified.Clear();
+            GeometryModified.Clear();
             _document.OpenTransaction = this;
             _group = TransactionGroup.OpenGroupOf(_document);
             return _status = TransactionStatus.Started;
@@ -282,7 +287,7 @@ namespace Autodesk.Revit.DB
         public TransactionStatus Commit()
         {
             RequireStarted();
-            UpdaterRegistry.Notify(_document, Added.Select(e => e.Id).ToList(), Modified.ToList(), Deleted.Select(e => e.Id).ToList());
+            UpdaterRegistry.Notify(_document, Added.Select(e => e.Id).ToList(), Modified.ToList(), GeometryModified, Deleted.Select(e => e.Id).ToList());
             _document.OpenTransaction = null;
             _group?.Committed.Add(this);
             _status = TransactionStatus.Committed;

@@ -58,7 +58,7 @@ namespace Autodesk.Revit.DB
         public Curve Curve
         {
             get => _curve;
-            set { _owner.Document.RequireTransaction(); _curve = value; _owner.Changed(); }
+            set { _owner.Document.RequireTransaction(); _curve = value; _owner.Changed(true); }
         }
     }
 
@@ -70,7 +70,7 @@ namespace Autodesk.Revit.DB
         public XYZ Point
         {
             get => _point;
-            set { _owner.Document.RequireTransaction(); _point = value; _owner.Changed(); }
+            set { _owner.Document.RequireTransaction(); _point = value; _owner.Changed(true); }
         }
     }
 

@@ -94,14 +94,14 @@ namespace Autodesk.Revit.DB
             entry.triggers.Add((filter, change));
         }
 
-        internal static void Notify(Document document, List<ElementId> added, List<ElementId> modified, List<ElementId> deleted)
+        internal static void Notify(Document document, List<ElementId> added, List<ElementId> modified, ICollection<ElementId> geometryModified, List<ElementId> deleted)
         {
             foreach (var (updater, triggers) in Updaters.Values.ToList())
             {
                 bool Matches(ElementId id, params ChangeType[] changes) =>
                     document.GetElement(id) is { } element && triggers.Any(t => changes.Contains(t.change) && t.filter.PassesFilter(element));
                 var addedIds = added.Where(id => Matches(id, ChangeType.Addition, ChangeType.Any)).ToList();
-                var modifiedIds = modified.Where(id => Matches(id, ChangeType.Geometry, ChangeType.Any)).ToList();
+                var modifiedIds = modified.Where(id => Matches(id, ChangeType.Any) || (geometryModified.Contains(id) && Matches(id, ChangeType.Geometry))).ToList();
                 if (addedIds.Count + modifiedIds.Count > 0)
                     updater.Execute(new UpdaterData(document, addedIds, modifiedIds, deleted));
             }

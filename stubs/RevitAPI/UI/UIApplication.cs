@@ -29,6 +29,7 @@ namespace Autodesk.Revit.UI
 
         public ApplicationServices.Application Application { get; }
         public UIDocument ActiveUIDocument { get; set; }
+        public AddInId ActiveAddInId { get; set; } = new AddInId(new System.Guid("6C3A9E55-1B0D-4C1E-9E0A-5A1E2B3C4D5E"));
     }
 
     public class UIDocument

@@ -39,6 +39,8 @@ namespace DordeZa.Utilities.AppDomainUtils
 
         public static string GetComponentName() => AppDomain.CurrentDomain.GetData(DataPrefix + "componentName") as string;
 
+        public static string GetProductName() => AppDomain.CurrentDomain.GetData(DataPrefix + "product") as string;
+
         /// <summary>
         /// The help address configured for the component (by its definition name), else null.
         /// </summary>

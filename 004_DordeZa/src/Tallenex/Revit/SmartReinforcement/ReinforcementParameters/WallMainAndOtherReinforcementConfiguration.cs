@@ -9,7 +9,6 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
         /// No bar is placed nearer to a wall face than this, whatever its own cover says.
         /// </summary>
         public double MinCover { get; set; } = 20;
-        public bool GroupBarsByHost { get; set; } = true;
     }
 
     /// <summary>
