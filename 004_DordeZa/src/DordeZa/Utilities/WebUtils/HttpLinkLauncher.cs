@@ -6,14 +6,16 @@ namespace DordeZa.Utilities.WebUtils
     public static class HttpLinkLauncher
     {
         /// <summary>
-        /// Opens the address with the system's handler for it. A failure is caught: the link just
-        /// does not open.
+        /// Opens the address with the system's handler for it: the shell on Windows, xdg-open
+        /// elsewhere. A failure is caught: the link just does not open.
         /// </summary>
         public static void OpenLink(string url)
         {
             try
             {
-                Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+                Process.Start(Environment.OSVersion.Platform == PlatformID.Unix
+                    ? new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false }
+                    : new ProcessStartInfo(url) { UseShellExecute = true });
             }
             catch (Exception e)
             {

@@ -92,7 +92,7 @@ namespace DordeZa.Revit.WallReinforcement.Menu
 
         private static Bitmap GetImageFromResource(string name)
         {
-            var data = Resources.ResourceManager.GetObject(name);
+            var data = Properties.Resources.ResourceManager.GetObject(name);
             if (data != null)
             {
                 return data as Bitmap;
