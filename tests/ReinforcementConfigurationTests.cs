@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.ApplicationServices;
@@ -118,14 +119,16 @@ namespace DordeZa.Tests
         public void TempKeepsConfigurationItemsInStepWithTheCollection()
         {
             var config = new CustomConfigBaseBase();
+            var temp = new WallReinforcementTreeWindowVm.Temp(config);
             var observed = new ObservableCollection<CustomJoinItemWithType>();
-            observed.CollectionChanged += new WallReinforcementTreeWindowVm.Temp(config).CollectionChanged;
-            var items = Enumerable.Range(0, 4).Select(_ => new CustomJoinItemWithType()).ToList();
+            observed.CollectionChanged += temp.CollectionChanged;
+            var items = Enumerable.Range(0, 5).Select(_ => new CustomJoinItemWithType()).ToList();
             items.ForEach(observed.Add);
             Assert.Equal(items, config.Items.Select(i => i.Item));
 
-            observed.RemoveAt(1);
-            Assert.Equal(new[] { items[0], items[2], items[3] }, config.Items.Select(i => i.Item));
+            observed.RemoveAt(4);
+            temp.CollectionChanged(observed, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, new List<object> { items[1], items[2] }, 1));
+            Assert.Equal(new[] { items[0], items[3] }, config.Items.Select(i => i.Item));
         }
 
         [Fact]

@@ -21,7 +21,7 @@ internal static class ConfigurationsWindow
     /// it only makes the chosen one current.
     /// </summary>
     public static void Show<T>(UIApplication uiApp, string title, ConfigurationRepository<T> repository,
-        bool saveOnOk, bool chooseOnly, Func<T, TreeWindowVM> createModel, Func<T> createNew) where T : ConfigurationNameAndGuid
+        bool saveOnOk, bool chooseOnly, Func<T, TreeWindowVM> createModel) where T : ConfigurationNameAndGuid, new()
     {
         var window = new TreeConfigMainWindow(createModel(repository.CurrentConfiguration)) { Title = title };
         var manager = window.RepositoryManager;
@@ -36,7 +36,8 @@ internal static class ConfigurationsWindow
         manager.Chosen += (_, _) => window.SetModel(createModel(Chosen()));
         manager.NewRequested += (_, _) =>
         {
-            var created = createNew();
+            var created = new T { ConfigurationName = "New configuration", GUID = Guid.NewGuid().ToString() };
+            ConfigurationUtilities.CovertFromOldConfig(created, false, uiApp.ActiveUIDocument.Document);
             repository.Save(created);
             Refresh(created);
         };

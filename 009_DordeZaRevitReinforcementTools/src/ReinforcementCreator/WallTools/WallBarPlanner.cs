@@ -63,12 +63,8 @@ public class WallBarPlanner
         var straight = _c.WallStraightBars;
         foreach (var o in _openings)
         {
-            var (settings, create) = o.Kind switch
-            {
-                OpeningKind.Door => (straight.DoorStraightBarSettings, straight.CreateDoorsStraightBars),
-                OpeningKind.Window => (straight.WindowStraightBarSettings, straight.CreateWindowsStraightBars),
-                _ => (straight.OpeningStraightBarSettings, straight.CreateOpeningsStraightBars)
-            };
+            var (settings, create) = ByKind(o, (straight.DoorStraightBarSettings, straight.CreateDoorsStraightBars),
+                (straight.WindowStraightBarSettings, straight.CreateWindowsStraightBars), (straight.OpeningStraightBarSettings, straight.CreateOpeningsStraightBars));
             if (create) PlanOpeningEdgeBars(o, settings);
         }
         if (straight.CreatePerimeterStraightBars) PlanPerimeterEdgeBars(straight.PerimeterStraightBarSettings);
@@ -80,6 +76,12 @@ public class WallBarPlanner
         if (_c.WallAdditionalBars.CreateAdditionalBars) PlanAdditionalBars(_c.WallAdditionalBars.AdditionalBarSettings);
         return _bars;
     }
+
+    /// <summary>
+    /// The settings of the opening's kind, and whether that kind gets the group.
+    /// </summary>
+    private static (T settings, bool create) ByKind<T>(WallOpening o, (T, bool) door, (T, bool) window, (T, bool) other) =>
+        o.Kind == OpeningKind.Door ? door : o.Kind == OpeningKind.Window ? window : other;
 
     private List<(double Start, double End)> Holes(double at, bool vertical, double margin) =>
         _openings.Where(o => vertical ? at > o.Left - margin && at < o.Right + margin : at > o.Bottom - margin && at < o.Top + margin)
@@ -157,12 +159,8 @@ public class WallBarPlanner
         var diagonal = _c.WallDiagonalBars;
         foreach (var o in _openings)
         {
-            var (settings, create) = o.Kind switch
-            {
-                OpeningKind.Door => (diagonal.DoorDiagonalBarSettings, diagonal.CreateDoorsDiagonalBars),
-                OpeningKind.Window => (diagonal.WindowDiagonalBarSettings, diagonal.CreateWindowsDiagonalBars),
-                _ => (diagonal.OpeningDiagonalBarSettings, diagonal.CreateOpeningsDiagonalBars)
-            };
+            var (settings, create) = ByKind(o, (diagonal.DoorDiagonalBarSettings, diagonal.CreateDoorsDiagonalBars),
+                (diagonal.WindowDiagonalBarSettings, diagonal.CreateWindowsDiagonalBars), (diagonal.OpeningDiagonalBarSettings, diagonal.CreateOpeningsDiagonalBars));
             if (!create)
                 continue;
             var corners = new List<(double x, double z, int sx, int sz)> { (o.Left, o.Top, -1, 1), (o.Right, o.Top, 1, 1) };
@@ -205,12 +203,8 @@ public class WallBarPlanner
         var u = _c.WallUStirrups;
         foreach (var o in _openings)
         {
-            var (settings, create) = o.Kind switch
-            {
-                OpeningKind.Door => (u.DoorUStirrupSettings, u.CreateDoorsUStirrups),
-                OpeningKind.Window => (u.WindowUStirrupSettings, u.CreateWindowsUStirrups),
-                _ => (u.OpeningUStirrupSettings, u.CreateOpeningsUStirrups)
-            };
+            var (settings, create) = ByKind(o, (u.DoorUStirrupSettings, u.CreateDoorsUStirrups),
+                (u.WindowUStirrupSettings, u.CreateWindowsUStirrups), (u.OpeningUStirrupSettings, u.CreateOpeningsUStirrups));
             if (!create)
                 continue;
             PlanStirrupsAlong(settings.LeftOpeningUStirrupSettings, true, o.Left, -1, o.Bottom, o.Top);

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DordeZa.CommonControls.UI.RepositoriesUI.RepositoryPath.View;
+using Autodesk.Revit.DB;
 using DordeZa.Repository.Configuration;
+using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using DordeZa.Utilities.AppDomainUtils;
 using DordeZa.Utilities.SerializationUtils;
 
@@ -17,7 +19,10 @@ public class ConfigurationRepository<T> where T : ConfigurationNameAndGuid
 {
     private const string CurrentFileName = "current.txt";
 
-    protected ConfigurationRepository(string folder, Func<T> createDefault)
+    /// <summary>
+    /// The configurations of the folder, their Revit types taken from the document.
+    /// </summary>
+    protected ConfigurationRepository(string folder, Func<T> createDefault, Document document)
     {
         Folder = folder;
         Directory.CreateDirectory(folder);
@@ -28,6 +33,8 @@ public class ConfigurationRepository<T> where T : ConfigurationNameAndGuid
             .ToList();
         if (Configurations.Count == 0)
             Save(createDefault());
+        foreach (var configuration in Configurations)
+            ConfigurationUtilities.CovertFromOldConfig(configuration, true, document);
         var currentPath = Path.Combine(folder, CurrentFileName);
         var currentGuid = File.Exists(currentPath) ? File.ReadAllText(currentPath).Trim() : null;
         CurrentConfiguration = Configurations.FirstOrDefault(c => c.GUID == currentGuid) ?? Configurations[0];

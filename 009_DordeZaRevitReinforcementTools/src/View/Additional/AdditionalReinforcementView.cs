@@ -1,9 +1,7 @@
-using System;
 using Ac.Mui;
 using Autodesk.Revit.UI;
 using DordeZa.CommonControls.UI.TreeConfiguration.Classes;
 using DordeZa.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
-using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using DordeZa.Revit.ReinforcementTools.Enums;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Additional;
 using DordeZa.Wpf.Extensions.ObservableCollections;
@@ -18,13 +16,7 @@ public static class AdditionalReinforcementView
     public static void ShowForm(UIApplication uiApp, string title, AdditionalReinforcementRepository repository,
         bool saveOnOk, bool chooseOnly, OwnerProperty owner)
     {
-        ConfigurationsWindow.Show(uiApp, title, repository, saveOnOk, chooseOnly, CreateModel,
-            () =>
-            {
-                var created = new AdditionalReinforcementConfiguration { ConfigurationName = "New configuration", GUID = Guid.NewGuid().ToString() };
-                ConfigurationUtilities.CovertFromOldConfig(created, false, uiApp.ActiveUIDocument.Document);
-                return created;
-            });
+        ConfigurationsWindow.Show(uiApp, title, repository, saveOnOk, chooseOnly, CreateModel);
     }
 
     private static TreeWindowVM CreateModel(AdditionalReinforcementConfiguration configuration)

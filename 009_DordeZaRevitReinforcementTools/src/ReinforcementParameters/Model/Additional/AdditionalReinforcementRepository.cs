@@ -1,7 +1,6 @@
 using System;
 using Autodesk.Revit.DB;
 using DordeZa.Repository.Configuration;
-using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using Tallenex.Revit.SmartReinforcement.ReinforcementParameters;
 
 namespace DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Additional;
@@ -23,16 +22,10 @@ public class AdditionalReinforcementConfiguration : ConfigurationNameAndGuid
 
 public class AdditionalReinforcementRepository : ConfigurationRepository<AdditionalReinforcementConfiguration>
 {
-    private AdditionalReinforcementRepository(string folder)
-        : base(folder, () => new AdditionalReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() })
+    private AdditionalReinforcementRepository(Document doc)
+        : base(GetFolder("Additional"), () => new AdditionalReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() }, doc)
     {
     }
 
-    public static AdditionalReinforcementRepository GetRepository(Document doc)
-    {
-        var repository = new AdditionalReinforcementRepository(GetFolder("Additional"));
-        foreach (var configuration in repository.Configurations)
-            ConfigurationUtilities.CovertFromOldConfig(configuration, true, doc);
-        return repository;
-    }
+    public static AdditionalReinforcementRepository GetRepository(Document doc) => new AdditionalReinforcementRepository(doc);
 }

@@ -1,25 +1,15 @@
 using System;
 using Autodesk.Revit.DB;
-using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using Tallenex.Revit.SmartReinforcement.ReinforcementParameters;
 
 namespace DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 
 public class WallReinforcementRepository : ConfigurationRepository<WallReinforcementConfiguration>
 {
-    private WallReinforcementRepository(string folder)
-        : base(folder, () => new WallReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() })
+    private WallReinforcementRepository(Document doc)
+        : base(GetFolder("Wall"), () => new WallReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() }, doc)
     {
     }
 
-    /// <summary>
-    /// The wall configurations, their Revit types taken from the document.
-    /// </summary>
-    public static WallReinforcementRepository GetRepository(Document doc)
-    {
-        var repository = new WallReinforcementRepository(GetFolder("Wall"));
-        foreach (var configuration in repository.Configurations)
-            ConfigurationUtilities.CovertFromOldConfig(configuration, true, doc);
-        return repository;
-    }
+    public static WallReinforcementRepository GetRepository(Document doc) => new WallReinforcementRepository(doc);
 }
