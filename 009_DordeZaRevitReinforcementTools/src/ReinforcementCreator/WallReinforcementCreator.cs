@@ -50,22 +50,26 @@ public class WallReinforcementCreator
     private UIDocument UiDoc => _uiApp.ActiveUIDocument;
     private Document Doc => UiDoc.Document;
 
-    public Result CreateWallReinforcement() =>
-        WithPickedWalls(false, walls => ReinforceAll(walls, _ => WallReinforcementRepository.GetRepository(Doc).CurrentConfiguration));
+    public Result CreateWallReinforcement() => WithPickedWalls(false, ReinforceWithCurrentConfiguration);
 
-    public Result ModifyWallReinforcement() =>
-        WithPickedWalls(true, walls => ReinforceAll(walls, _ => WallReinforcementRepository.GetRepository(Doc).CurrentConfiguration));
+    public Result ModifyWallReinforcement() => WithPickedWalls(true, ReinforceWithCurrentConfiguration);
+
+    private Result ReinforceWithCurrentConfiguration(List<Wall> walls)
+    {
+        var current = WallReinforcementRepository.GetRepository(Doc).CurrentConfiguration;
+        return ReinforceAll(walls, _ => current);
+    }
 
     public Result UpdateWallReinforcement()
     {
         var walls = Walls().Where(IsReinforced).ToList();
-        return walls.Count == 0 ? Fail("There is no reinforced wall to update.") : ReinforceAll(walls, ConfigurationOf);
+        return walls.Count == 0 ? Fail("There is no reinforced wall to update.") : ReinforceAll(walls, ConfigurationOfWall());
     }
 
     public Result PartialUpdateWallReinforcement()
     {
         var walls = RebarWatcherUpdater.TakeChangedWalls(Doc).Select(Doc.GetElement).OfType<Wall>().Where(IsReinforced).ToList();
-        return walls.Count == 0 ? Fail("No reinforced wall has changed since its bars were made.") : ReinforceAll(walls, ConfigurationOf);
+        return walls.Count == 0 ? Fail("No reinforced wall has changed since its bars were made.") : ReinforceAll(walls, ConfigurationOfWall());
     }
 
     /// <summary>
@@ -169,8 +173,14 @@ public class WallReinforcementCreator
 
     private List<ElementId> SelectedHosts() => UiDoc.Selection.GetElementIds().Where(id => Doc.GetElement(id) is Wall).ToList();
 
-    private WallReinforcementConfiguration ConfigurationOf(Wall wall) =>
-        WallReinforcementRepository.GetRepository(Doc).GetByName(wall.LookupParameter(ConfigurationParameterName).AsString());
+    /// <summary>
+    /// Finds each wall's own configuration in the repository, read once.
+    /// </summary>
+    private Func<Wall, WallReinforcementConfiguration> ConfigurationOfWall()
+    {
+        var repository = WallReinforcementRepository.GetRepository(Doc);
+        return wall => repository.GetByName(wall.LookupParameter(ConfigurationParameterName).AsString());
+    }
 
     private Result WithPickedWalls(bool reinforcedOnly, Func<List<Wall>, Result> action)
     {
