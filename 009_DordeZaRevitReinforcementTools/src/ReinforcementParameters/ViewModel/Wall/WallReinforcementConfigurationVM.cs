@@ -131,7 +131,6 @@ public class OStirrupHook
 /// </summary>
 public class CommonSettings(WallCommonSettings settings)
 {
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public WallCommonSettings Settings { get; } = settings;
     public Visibility MinCoverVisibility { get; set; } = Visibility.Collapsed;
 }
@@ -141,7 +140,6 @@ public class CommonSettings(WallCommonSettings settings)
 /// </summary>
 public class SettingsGroup<T>(T sideSettings)
 {
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public T SideSettings { get; } = sideSettings;
 }
 
@@ -172,19 +170,14 @@ public class WallUStirrupsVM
 
 public class PerimeterUStirrupSettingsVM
 {
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public PerimeterUStirrupSideVM HorizontalPerimeterUStirrupSettings { get; set; }
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public PerimeterUStirrupSideVM VerticalPerimeterUStirrupSettings { get; set; }
 }
 
 public class PerimeterUStirrupSideVM(OneSideUStirrupSettings settings, RebarBar rebarBar)
 {
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public OneSideUStirrupSettings Settings { get; } = settings;
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public RebarBar RebarBar { get; } = rebarBar;
-    [TypeConverter(typeof(ExpandableObjectConverter))]
     public OStirrupHook OStirrupHook { get; } = new OStirrupHook();
 }
 
