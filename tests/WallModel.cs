@@ -35,19 +35,23 @@ namespace DordeZa.Tests
             var type = WallType.Create(Document, "Concrete 200", 200 / 304.8);
             Wall = Wall.Create(Document, Line.CreateBound(XYZ.Zero, new XYZ(20, 0, 0)), type.Id, level.Id, 10, 0, false, true);
             Joined = Wall.Create(Document, Line.CreateBound(new XYZ(20, 0, 0), new XYZ(20, 12, 0)), WallType.Create(Document, "Concrete 300", 300 / 304.8).Id, level.Id, 10, 0, false, true);
-            Door = Insert("Door", "OST_Doors", 3, 7, 5, 0);
-            Window = Insert("Window", "OST_Windows", 4, 4, 13, 3);
+            Door = Insert(Wall, "Door", "OST_Doors", 3, 7, 5, 0);
+            Window = Insert(Wall, "Window", "OST_Windows", 4, 4, 13, 3);
             Transaction.Commit();
             GlobalToolHelper.DocContainer = new DocumentContainer(UiApp, false, true);
             Begin();
         }
 
-        private FamilyInstance Insert(string name, string category, double width, double height, double at, double sill)
+        /// <summary>A straight wall along X at y, in the open transaction.</summary>
+        public Wall AddWall(double y, double length, double height) => Wall.Create(Document, Line.CreateBound(new XYZ(0, y, 0), new XYZ(length, y, 0)),
+            Wall.WallType.Id, Wall.LevelId, height, 0, false, true);
+
+        public FamilyInstance Insert(Wall wall, string name, string category, double width, double height, double at, double sill)
         {
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + name + ".rfa");
             File.WriteAllText(path, $"Category={category}\nWidth={width}\nHeight={height}");
             Document.LoadFamily(path, out var family);
-            var insert = Document.Create.NewFamilyInstance(new XYZ(at, 0, 0), (FamilySymbol)Document.GetElement(family.GetFamilySymbolIds().First()), Wall, StructuralType.NonStructural);
+            var insert = Document.Create.NewFamilyInstance(new XYZ(at, 0, 0), (FamilySymbol)Document.GetElement(family.GetFamilySymbolIds().First()), wall, StructuralType.NonStructural);
             insert.get_Parameter(BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM).Set(sill);
             return insert;
         }

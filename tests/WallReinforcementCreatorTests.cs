@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -8,6 +9,7 @@ using DordeZa.Revit.ReinforcementTools;
 using DordeZa.Revit.ReinforcementTools.ExternalEventHandlers;
 using DordeZa.Revit.ReinforcementTools.RebarHost;
 using DordeZa.Revit.ReinforcementTools.ReinforcementCreator;
+using DordeZa.Revit.ReinforcementTools.ReinforcementCreator.AdditionalTools;
 using DordeZa.Revit.ReinforcementTools.ReinforcementCreator.WallTools;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 using DordeZa.Revit.ReinforcementTools.Services;
@@ -31,6 +33,15 @@ namespace DordeZa.Tests
 
         private static double Along(Curve c, int end) => c.GetEndPoint(end).X;
 
+        private static string Group(Element e) => e.LookupParameter(WallReinforcementCreator.GroupParameterName).AsString();
+
+        private static IEnumerable<Curve> Curves(Element bar) => ((Rebar)bar).GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0);
+
+        /// <summary>Whether the bar of a wall along X passes through one of the openings (x from, x to, z from, z to).</summary>
+        private static bool Through(Element bar, params (double Left, double Right, double Bottom, double Top)[] openings) =>
+            Curves(bar).Any(c => Enumerable.Range(0, 21).Select(i => c.Evaluate(i / 20.0, true))
+                .Any(p => openings.Any(o => p.X > o.Left + 1e-6 && p.X < o.Right - 1e-6 && p.Z > o.Bottom + 1e-6 && p.Z < o.Top - 1e-6)));
+
         [Fact]
         public void CreateMakesEveryGroupOnTheWallAndNoneInsideItsOpenings()
         {
@@ -44,13 +55,45 @@ namespace DordeZa.Tests
             Assert.Equal(new[] { "Additional bars", "Diagonal bars", "Edge bars", "Fabric sheets", "L connection", "Main bars", "U-stirrups" },
                 made.Select(e => e.LookupParameter(WallReinforcementCreator.GroupParameterName).AsString()).Distinct().OrderBy(g => g));
             Assert.Empty(model.Bars(model.Joined));
-            var main = made.OfType<Rebar>().Where(b => b.LookupParameter(WallReinforcementCreator.GroupParameterName).AsString() == WallBarPlanner.MainBars)
-                .Select(b => b.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0).Single()).ToList();
-            // Door from x 3.5 to 6.5, up to 7; window from 11 to 15, from 3 to 7.
-            Assert.DoesNotContain(main, c => Enumerable.Range(0, 11).Select(i => c.Evaluate(i / 10.0, true))
-                .Any(p => (p.X > 3.5 && p.X < 6.5 && p.Z < 7) || (p.X > 11 && p.X < 15 && p.Z > 3 && p.Z < 7)));
+            var main = made.OfType<Rebar>().Where(b => Group(b) == WallBarPlanner.MainBars).Select(b => Curves(b).Single()).ToList();
             Assert.Contains(main, c => c.GetEndPoint(0).Z == c.GetEndPoint(1).Z && c.GetEndPoint(0).Z < 7 && Along(c, 1) < 3.5);
             Assert.Contains(main, c => c.GetEndPoint(0).Z == c.GetEndPoint(1).Z && c.GetEndPoint(0).Z > 7 && Along(c, 1) > 15 && Along(c, 0) < 3.5);
+        }
+
+        [Fact]
+        public void NoBarPassesThroughAnOpeningAndEdgeBarsKeepTheirSide()
+        {
+            using var model = new WallModel();
+            UseEveryGroup(model);
+            var wall = model.AddWall(30, 16, 12);
+            model.Insert(wall, "Door", "OST_Doors", 2, 7, 3.5, 0);
+            model.Insert(wall, "Window", "OST_Windows", 2, 3, 7, 3);
+            model.Insert(wall, "Window", "OST_Windows", 2, 4, 10, 4);
+            model.Pick(wall);
+            Assert.Equal(Result.Succeeded, model.Creator.CreateWallReinforcement());
+
+            var bars = model.Bars(wall).OfType<Rebar>().ToList();
+            Assert.DoesNotContain(bars, b => Through(b, (2.5, 4.5, 0, 7), (6, 8, 3, 6), (9, 11, 4, 8)));
+            // The first window's left side (6) equals its top (6): its left edge bars stay left of it.
+            Assert.Contains(bars, b => Group(b) == WallBarPlanner.EdgeBars && Curves(b).All(c => c.GetEndPoint(0).X > 5.5 && c.GetEndPoint(0).X < 6 && c.GetEndPoint(1).X == c.GetEndPoint(0).X));
+            Assert.Contains(bars, b => Group(b) == WallBarPlanner.DiagonalBars);
+            Assert.Contains(bars, b => Group(b) == WallBarPlanner.UStirrups);
+        }
+
+        [Fact]
+        public void ACornersBarsAreMadeOnceWhateverThePickOrder()
+        {
+            using var model = new WallModel();
+            int Corner() => model.Bars(model.Wall).Concat(model.Bars(model.Joined)).Count(b => Group(b) == WallBarPlanner.LConnection);
+            model.Pick(model.Joined, model.Wall);
+            model.Creator.CreateWallReinforcement();
+            var once = Corner();
+            Assert.NotEqual(0, once);
+            model.Creator.UpdateWallReinforcement();
+            Assert.Equal(once, Corner());
+            model.Pick(model.Wall);
+            model.Creator.ModifyWallReinforcement();
+            Assert.Equal(once, Corner());
         }
 
         [Fact]
@@ -97,6 +140,11 @@ namespace DordeZa.Tests
             var moved = model.Bars(model.Joined).Select(b => b.Id).ToList();
             ((LocationCurve)model.Joined.Location).Curve = Line.CreateBound(new XYZ(20, 0, 0), new XYZ(20, 14, 0));
             model.Next();
+            // A partial update that fails keeps the record of the wall that moved.
+            var named = model.Joined.LookupParameter(WallReinforcementCreator.ConfigurationParameterName);
+            named.Set("Gone");
+            Assert.Equal(Result.Failed, model.Creator.PartialUpdateWallReinforcement());
+            named.Set("Default");
 
             Assert.Equal(Result.Succeeded, model.Creator.PartialUpdateWallReinforcement());
             Assert.Equal(kept, model.Bars(model.Wall).Select(b => b.Id));
@@ -219,6 +267,30 @@ namespace DordeZa.Tests
             model.PickFace(model.Wall, 0);
             model.PickFace(model.Wall, 4);
             Assert.Equal(Result.Failed, model.Creator.CreateRabarBetweenFaces());
+            model.PickFace(model.Wall, 0);
+            model.PickFace(model.Wall, 0);
+            Assert.Equal(Result.Failed, model.Creator.CreateRabarBetweenFaces());
+            Assert.DoesNotContain(Made().ToList(), b => Through(b, (3.5, 6.5, 0, 7), (11, 15, 3, 7)));
+        }
+
+        [Fact]
+        public void WallActionsLeaveTheFaceToolsBars()
+        {
+            using var model = new WallModel();
+            model.Pick(model.Wall);
+            model.Creator.CreateWallReinforcement();
+            model.PickFace(model.Wall, 0);
+            model.Creator.CreateRabarByFace();
+            var face = model.Bars(model.Wall).Where(b => Group(b) == FaceBarPlanner.FaceBars).Select(b => b.Id).ToList();
+            Assert.NotEmpty(face);
+
+            Assert.Equal(Result.Succeeded, model.Creator.UpdateWallReinforcement());
+            model.Pick(model.Wall);
+            model.Creator.TestCommand();
+            Assert.DoesNotContain(FaceBarPlanner.FaceBars, TaskDialog.Shown.Last().MainContent);
+            model.Pick(model.Wall);
+            model.Creator.DeleteWallReinforcement();
+            Assert.Equal(face, model.Bars(model.Wall).Select(b => b.Id));
         }
 
         [Fact]

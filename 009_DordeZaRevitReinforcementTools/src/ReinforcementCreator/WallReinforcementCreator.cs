@@ -110,7 +110,7 @@ public class WallReinforcementCreator
     public Result TestCommand() => WithPickedWalls(false, walls =>
     {
         var lines = walls.Select(w => "Wall " + w.Id + " (" + w.LookupParameter(ConfigurationParameterName).AsString() + "): " +
-            string.Join(", ", ToolElements(Doc, w.Id).GroupBy(e => e.LookupParameter(GroupParameterName).AsString()).OrderBy(g => g.Key).Select(g => g.Key + " " + g.Count())));
+            string.Join(", ", WallElements(w).GroupBy(e => e.LookupParameter(GroupParameterName).AsString()).OrderBy(g => g.Key).Select(g => g.Key + " " + g.Count())));
         new TaskDialog(Title) { MainInstruction = "Bars made by the wall reinforcement", MainContent = string.Join("\n", lines) }.Show();
         return Result.Succeeded;
     });
@@ -167,6 +167,19 @@ public class WallReinforcementCreator
             .Where(e => (e as Rebar)?.GetHostId() == hostId || (e as FabricSheet)?.GetHostId() == hostId)
             .Where(e => !string.IsNullOrEmpty(e.LookupParameter(ConfigurationParameterName).AsString())).ToList();
 
+    /// <summary>
+    /// The wall reinforcement's own bars and sheets on the wall, without the face tools' bars.
+    /// </summary>
+    private List<Element> WallElements(Wall wall) =>
+        ToolElements(Doc, wall.Id).Where(e => e.LookupParameter(GroupParameterName).AsString() != FaceBarPlanner.FaceBars).ToList();
+
+    /// <summary>
+    /// Whether the other wall already has the L connection bars of the corner at the point.
+    /// </summary>
+    private bool HasCornerBars(Wall other, XYZ at, double reach) =>
+        WallElements(other).OfType<Rebar>().Where(b => b.LookupParameter(GroupParameterName).AsString() == WallBarPlanner.LConnection)
+            .Any(b => b.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0).Any(c => Math.Sqrt(Math.Pow(c.GetEndPoint(0).X - at.X, 2) + Math.Pow(c.GetEndPoint(0).Y - at.Y, 2)) <= reach));
+
     public static bool IsReinforced(Wall wall) => !string.IsNullOrEmpty(wall.LookupParameter(ConfigurationParameterName).AsString());
 
     private List<Wall> Walls() => new FilteredElementCollector(Doc).OfClass(typeof(Wall)).Cast<Wall>().ToList();
@@ -220,7 +233,7 @@ public class WallReinforcementCreator
         if (!(((LocationCurve)wall.Location).Curve is Line))
             return Fail("Wall " + wall.Id + " is not straight.");
         var frame = new WallFrame(wall);
-        var joins = WallJoin.Find(frame, Walls()).Where(j => !(IsReinforced(j.Other) && j.Other.Id.Value < wall.Id.Value && !j.IsT));
+        var joins = WallJoin.Find(frame, Walls()).Where(j => j.IsT || !HasCornerBars(j.Other, j.Point, frame.Width + j.OtherWidth));
         var bars = new WallBarPlanner(frame, WallOpening.GetOpenings(frame), configuration).Plan(joins);
         var missing = bars.FirstOrDefault(b => b.Spec.BarType == null);
         if (missing != null)
@@ -262,7 +275,7 @@ public class WallReinforcementCreator
         }
     }
 
-    private void RemoveBars(Wall wall) => Doc.Delete(ToolElements(Doc, wall.Id).Select(e => e.Id).ToList());
+    private void RemoveBars(Wall wall) => Doc.Delete(WallElements(wall).Select(e => e.Id).ToList());
 
     private Result ShowSolid(List<ElementId> hosts)
     {
@@ -294,9 +307,9 @@ public class WallReinforcementCreator
         if (picked.Any(p => p.face == null))
             return Fail("Pick planar faces.");
         var configuration = AdditionalReinforcementRepository.GetRepository(Doc).CurrentConfiguration;
-        var bars = plan(new FaceBarPlanner(configuration), picked.Select(p => p.face).ToList());
+        var bars = plan(new FaceBarPlanner(configuration, picked[0].element as Wall), picked.Select(p => p.face).ToList());
         if (bars == null || bars.Count == 0)
-            return Fail(bars == null ? "The two faces are not parallel." : "The face is too small for bars at this cover and spacing.");
+            return Fail(bars == null ? "Pick two different faces that are parallel." : "The face is too small for bars at this cover and spacing.");
         if (bars[0].Spec.BarType == null)
             return Fail("The configuration " + configuration.ConfigurationName + " has no bar type; load rebar bar types into the project.");
         foreach (var bar in bars)

@@ -41,15 +41,10 @@ public class RebarWatcherUpdater : IUpdater
     }
 
     /// <summary>
-    /// The walls of the document that changed since the last call.
+    /// The walls of the document that changed since their bars were made; Forget drops them
+    /// once their bars are made again.
     /// </summary>
-    public static List<ElementId> TakeChangedWalls(Document document)
-    {
-        var walls = ChangedWalls.GetOrCreateValue(document);
-        var taken = walls.ToList();
-        walls.Clear();
-        return taken;
-    }
+    public static List<ElementId> TakeChangedWalls(Document document) => ChangedWalls.GetOrCreateValue(document).ToList();
 
     /// <summary>
     /// Forgets the walls whose bars were just made.

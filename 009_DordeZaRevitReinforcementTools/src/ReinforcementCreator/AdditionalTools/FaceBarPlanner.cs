@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using DordeZa.Revit.Extentions.CurveTools;
+using DordeZa.Revit.Extentions.Elements.Wall;
+using DordeZa.Revit.Extentions.InsertElements;
 using DordeZa.Revit.ReinforcementTools.Model.Wall;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Additional;
 using DordeZa.Revit.ReinforcementTools.ReinforcementCreator.WallTools;
@@ -8,15 +12,29 @@ using DordeZa.Revit.ReinforcementTools.ReinforcementCreator.WallTools;
 namespace DordeZa.Revit.ReinforcementTools.ReinforcementCreator.AdditionalTools;
 
 /// <summary>
-/// Lays out the bars of a face-rebar configuration on planar faces.
+/// Lays out the bars of a face-rebar configuration on planar faces of the host; on a straight wall
+/// no bar stands in the wall's openings.
 /// </summary>
-public class FaceBarPlanner(AdditionalReinforcementConfiguration configuration)
+public class FaceBarPlanner(AdditionalReinforcementConfiguration configuration, Wall host = null)
 {
     public const string FaceBars = "Face bars";
 
     private double Cover => WallBarPlanner.Ft(configuration.CoverFaceBar);
     private double Spacing => WallBarPlanner.Ft(configuration.SpacingFaceBar);
     private BarSpec Spec => BarSpec.Of(configuration.FaceBarRebar);
+    private readonly WallFrame _frame = ((host?.Location as LocationCurve)?.Curve is Line) ? new WallFrame(host) : null;
+
+    /// <summary>
+    /// The pieces of the straight bars outside the host wall's openings.
+    /// </summary>
+    private List<PlannedBar> OutsideOpenings(IEnumerable<PlannedBar> bars) => bars.Where(b => b != null).SelectMany(b =>
+    {
+        if (_frame == null)
+            return new[] { b };
+        XYZ a = b.Curves[0].GetEndPoint(0), run = b.Curves[0].GetEndPoint(1) - a;
+        return Intervals.Subtract(0, 1, WallBarPlanner.InOpenings(_frame, WallOpening.GetOpenings(_frame), a, a + run), 0)
+            .Select(p => PlannedBar.Through(b.Group, b.Spec, b.Normal, a + run * p.Start, a + run * p.End)).Where(p => p != null);
+    }).ToList();
 
     /// <summary>
     /// The points of a grid on the face at spacing, the cover in from its edges.
@@ -47,25 +65,24 @@ public class FaceBarPlanner(AdditionalReinforcementConfiguration configuration)
             .Select(v => PlannedBar.Through(FaceBars, Spec, face.FaceNormal, At(box.Min.U + Cover, v), At(box.Max.U - Cover, v)))
             .Concat(Steps(box.Min.U + Cover, box.Max.U - Cover)
                 .Select(u => PlannedBar.Through(FaceBars, Spec, face.FaceNormal, At(u, box.Min.V + Cover), At(u, box.Max.V - Cover))));
-        return bars.Where(b => b != null).ToList();
+        return OutsideOpenings(bars);
     }
 
     /// <summary>
     /// Bars across from the first face to the second, parallel one, at the grid of the first face,
-    /// the cover in from both; null when the faces are not parallel.
+    /// the cover in from both; null when the faces are not parallel or lie in one plane, as one face picked twice.
     /// </summary>
     public List<PlannedBar> BetweenFaces(PlanarFace first, PlanarFace second)
     {
-        if (first.FaceNormal.CrossProduct(second.FaceNormal).GetLength() > 1e-6)
-            return null;
         double gap = (first.Origin - second.Origin).DotProduct(first.FaceNormal);
-        return Grid(first).Select(g =>
+        if (first.FaceNormal.CrossProduct(second.FaceNormal).GetLength() > 1e-6 || Math.Abs(gap) < 1e-6)
+            return null;
+        return OutsideOpenings(Grid(first).Select(g =>
             {
                 var start = first.Evaluate(new UV(g.u, g.v)) - first.FaceNormal * Cover;
                 var end = first.Evaluate(new UV(g.u, g.v)) - first.FaceNormal * (gap - Cover);
                 return PlannedBar.Through(FaceBars, Spec, first.XVector, start, end);
-            })
-            .Where(b => b != null).ToList();
+            }));
     }
 
     /// <summary>
@@ -74,11 +91,10 @@ public class FaceBarPlanner(AdditionalReinforcementConfiguration configuration)
     public List<PlannedBar> FromFace(PlanarFace face)
     {
         double length = WallBarPlanner.Ft(configuration.LengthFromFaceBar);
-        return Grid(face).Select(g =>
+        return OutsideOpenings(Grid(face).Select(g =>
             {
                 var start = face.Evaluate(new UV(g.u, g.v)) - face.FaceNormal * Cover;
                 return PlannedBar.Through(FaceBars, Spec, face.XVector, start, start - face.FaceNormal * length);
-            })
-            .Where(b => b != null).ToList();
+            }));
     }
 }

@@ -46,11 +46,38 @@ public class WallBarPlanner
             yield return v;
     }
 
+    /// <summary>
+    /// Adds the bar unless one of its segments runs through an opening.
+    /// </summary>
     private void Add(string group, BarSpec spec, XYZ normal, params XYZ[] points)
     {
         var bar = PlannedBar.Through(group, spec, normal, points);
-        if (bar != null)
+        if (bar != null && !points.Zip(points.Skip(1), (a, b) => InOpenings(_f, _openings, a, b).Count).Any(n => n > 0))
             _bars.Add(bar);
+    }
+
+    /// <summary>
+    /// Where the segment from a to b runs inside the openings, as parameters from 0 at a to 1 at b;
+    /// a segment across the wall's thickness is inside all along when it stands in an opening.
+    /// </summary>
+    public static List<(double Start, double End)> InOpenings(WallFrame f, IEnumerable<WallOpening> openings, XYZ a, XYZ b)
+    {
+        var inside = new List<(double Start, double End)>();
+        foreach (var o in openings)
+        {
+            double t0 = 0, t1 = 1;
+            foreach (var (at, run, low, high) in new[] { (f.Along(a), f.Along(b) - f.Along(a), o.Left, o.Right), (a.Z - f.Origin.Z, b.Z - a.Z, o.Bottom, o.Top) })
+            {
+                double u = (low - at) / run, v = (high - at) / run;
+                if (Math.Abs(run) < 1e-9)
+                    t1 = at > low + 1e-6 && at < high - 1e-6 ? t1 : -1;
+                else
+                    (t0, t1) = (Math.Max(t0, Math.Min(u, v)), Math.Min(t1, Math.Max(u, v)));
+            }
+            if (t1 - t0 > 1e-9)
+                inside.Add((t0, t1));
+        }
+        return inside;
     }
 
     private bool Inside(double x, double z) => x >= -1e-9 && x <= _f.Length + 1e-9 && z >= -1e-9 && z <= _f.Height + 1e-9;
@@ -109,27 +136,28 @@ public class WallBarPlanner
     /// </summary>
     private void PlanOpeningEdgeBars(WallOpening o, OpeningStraightBarSettings settings)
     {
-        var sides = new List<(OneSideOpeningStraightBarSettings s, bool vertical, double at)>
+        var sides = new List<(OneSideOpeningStraightBarSettings s, bool vertical, double at, int outward)>
         {
-            (settings.TopOpeningStraightBarSettings, false, o.Top),
-            (settings.LeftOpeningStraightBarSettings, true, o.Left),
-            (settings.RightOpeningStraightBarSettings, true, o.Right)
+            (settings.TopOpeningStraightBarSettings, false, o.Top, 1),
+            (settings.LeftOpeningStraightBarSettings, true, o.Left, -1),
+            (settings.RightOpeningStraightBarSettings, true, o.Right, 1)
         };
         if (o.Kind != OpeningKind.Door)
-            sides.Add((settings.BottomOpeningStraightBarSettings, false, o.Bottom));
-        foreach (var (s, vertical, at) in sides)
+            sides.Add((settings.BottomOpeningStraightBarSettings, false, o.Bottom, -1));
+        foreach (var (s, vertical, at, outward) in sides)
         {
             var cover = s.OpeningStraightBarCover;
             double a = Ft(s.OpeningStraightBarLength.LengthAnchorageStraightBar), cut = Ft(cover.CoverEndCutStraightBar);
-            double outward = at == o.Top || at == o.Right ? 1 : -1, pos = at + outward * Ft(cover.CoverFromPlane1StraightBar);
+            double pos = at + outward * Ft(cover.CoverFromPlane1StraightBar);
             double from = Math.Max(cut, (vertical ? o.Bottom : o.Left) - a), to = Math.Min((vertical ? _f.Height : _f.Length) - cut, (vertical ? o.Top : o.Right) + a);
             if (!(vertical ? Inside(pos, 0) : Inside(0, pos)))
                 continue;
             foreach (var side in new[] { 1, -1 })
             {
                 double y = side * (_f.Width / 2 - FaceCover(cover.CoverOnPlaneStraightBar));
-                if (vertical) Add(EdgeBars, BarSpec.Of(s.OpeningStraightBarRebar), _f.Y, _f.Point(pos, y, from), _f.Point(pos, y, to));
-                else Add(EdgeBars, BarSpec.Of(s.OpeningStraightBarRebar), _f.Y, _f.Point(from, y, pos), _f.Point(to, y, pos));
+                foreach (var piece in Intervals.Subtract(from, to, Holes(pos, vertical, 0), 2 * cut))
+                    if (vertical) Add(EdgeBars, BarSpec.Of(s.OpeningStraightBarRebar), _f.Y, _f.Point(pos, y, piece.Start), _f.Point(pos, y, piece.End));
+                    else Add(EdgeBars, BarSpec.Of(s.OpeningStraightBarRebar), _f.Y, _f.Point(piece.Start, y, pos), _f.Point(piece.End, y, pos));
             }
         }
     }

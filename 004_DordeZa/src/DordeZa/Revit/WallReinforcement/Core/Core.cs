@@ -192,10 +192,11 @@ namespace DordeZa.Revit.WallReinforcement.Core
             }
             catch (Exception exception)
             {
-                // Rolls back at once so that PostCommandActions sees a finished transaction and
-                // rolls back the group.
+                // Rolls back at once and fails, so that PostCommandActions sees a finished
+                // transaction and rolls back the group.
                 if (_transaction.GetStatus() == TransactionStatus.Started)
                     _transaction.RollBack();
+                Result = Result.Failed;
                 MessageBox.Show(exception.ToString(), ConfigAppDomain.GetComponentName(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
             finally
