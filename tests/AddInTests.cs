@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -36,6 +39,16 @@ namespace DordeZa.Tests
             var settings = (PulldownButton)panel.Layout[8][2];
             Assert.Equal(("Settings", 16), (settings.ItemText, settings.Image.Width));
             Assert.Equal("E-Help with videos", settings.GetItems().Last().ToolTip);
+            var items = panel.Layout.SelectMany(e => e).SelectMany(i => i is PulldownButton p ? p.GetItems().Cast<RibbonItem>().Prepend(i) : new[] { i });
+            Assert.All(items, i => Assert.True(i.ItemText != i.Name && i.ToolTip != i.Name + "Tooltip" && (i.Image ?? i.LargeImage) != null, i.Name));
+        }
+
+        [Fact]
+        public void TheLoadFamiliesLogoShipsBesideTheAddIn()
+        {
+            var smartDetails = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(StartUp).Assembly.Location), "DordeZa.Revit.SmartDetails.dll"));
+            using var reader = new ResourceReader(smartDetails.GetManifestResourceStream("DordeZa.Revit.SmartDetails.g.resources"));
+            Assert.Contains("resources/smartconnections16.png", reader.Cast<DictionaryEntry>().Select(e => (string)e.Key));
         }
 
         [Fact]
@@ -57,6 +70,7 @@ namespace DordeZa.Tests
             Assert.Equal(new[] { "Insert, Modify & Update", "Configuration", "Visibility" }, menu.MenuGroups.Select(g => g.Definition.Text));
             var wallLink = menu.MenuGroups[1].MenuItems[2];
             Assert.Equal(("Wall Link", "Wall Link", typeof(cWallLink).FullName), (wallLink.Text, wallLink.ToolTip, wallLink.ClassName));
+            Assert.All(menu.MenuGroups.SelectMany(g => g.MenuItems), m => Assert.False(m.ClassName.EndsWith("." + m.Text) || m.ToolTip.EndsWith("Tooltip"), m.Text));
         }
 
         [Fact]

@@ -135,7 +135,7 @@ namespace DordeZa.Tests
         public void LibraryFamiliesAreListedWithCleanNamesAndTheChosenOnesLoaded()
         {
             var library = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            File.WriteAllText(Path.Combine(library, "2024_Metric_Stirrup.rfa"), "Category=OST_Rebar");
+            File.WriteAllText(Path.Combine(library, "2024_Metric_Stirrup.rfa"), "Category=OST_Rebar\nWidth=1");
             File.WriteAllText(Path.Combine(library, "Column.rfa"), "");
             var document = new Document();
             var uiApp = new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(document) };
@@ -147,9 +147,17 @@ namespace DordeZa.Tests
             var items = service.ListLibraryFamilies(false);
             Assert.Equal(new[] { "Stirrup", "Column" }, items.Select(i => i.Item.DisplayName).OrderByDescending(n => n));
             items.Single(i => i.Item.DisplayName == "Stirrup").IsSelectedLoad = true;
-            Assert.Equal(1, service.LoadFamilies(items));
+            Assert.Equal(1, service.LoadFamilies(items, false));
             Assert.Equal(new[] { "2024_Metric_Stirrup" }, new FilteredElementCollector(document).OfClass(typeof(Family)).Select(f => f.Name));
             Assert.Equal(TransactionStatus.Started, transaction.GetStatus());
+
+            // Loaded already: left as it is, or loaded again with its parameter values overwritten.
+            File.WriteAllText(Path.Combine(library, "2024_Metric_Stirrup.rfa"), "Category=OST_Rebar\nWidth=2");
+            double Width() => new FilteredElementCollector(document).OfClass(typeof(FamilySymbol)).Single().get_Parameter(BuiltInParameter.FAMILY_WIDTH_PARAM).AsDouble();
+            Assert.Equal(0, service.LoadFamilies(items, false));
+            Assert.Equal(1, Width());
+            Assert.Equal(1, service.LoadFamilies(items, true));
+            Assert.Equal(2, Width());
         }
 
         private class CountingSearcher : IElementSearcher

@@ -190,28 +190,42 @@ namespace Autodesk.Revit.DB
         /// <summary>
         /// The stand-in's family file is plain text: "key=value" lines, of which Category (a
         /// BuiltInCategory name), Width and Height (feet) are read. The family is named after the
-        /// file and has one type of the same name.
+        /// file and has one type of the same name. A family the document has already is loaded
+        /// again only when the options say so, and its type's values are then overwritten if they say so.
         /// </summary>
-        public bool LoadFamily(string filename, out Family family)
+        public bool LoadFamily(string filename, IFamilyLoadOptions options, out Family family)
         {
             RequireTransaction();
             family = null;
             if (!System.IO.File.Exists(filename))
                 return false;
             var name = System.IO.Path.GetFileNameWithoutExtension(filename);
-            if (new FilteredElementCollector(this).OfClass(typeof(Family)).Any(f => f.Name == name))
-                return false;
             var values = System.IO.File.ReadAllLines(filename).Select(l => l.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
                 .ToDictionary(p => p[0].Trim(), p => p[1].Trim());
-            family = new Family(this, name);
-            if (values.TryGetValue("Category", out var category) && Enum.TryParse(category, out BuiltInCategory builtIn))
-                family.FamilyCategory = new Category(builtIn, category);
-            var symbol = new FamilySymbol(this, family, name);
-            foreach (var (key, parameter) in new[] { ("Width", BuiltInParameter.FAMILY_WIDTH_PARAM), ("Height", BuiltInParameter.FAMILY_HEIGHT_PARAM) })
-                if (values.TryGetValue(key, out var text) && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var number))
-                    symbol.get_Parameter(parameter).Initialize(number);
+            var existing = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == name);
+            bool overwrite = true;
+            if (existing != null)
+            {
+                bool inUse = new FilteredElementCollector(this).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Any(i => i.Symbol.Family == existing);
+                if (options == null || !options.OnFamilyFound(inUse, out overwrite))
+                    return false;
+                family = existing;
+            }
+            else
+            {
+                family = new Family(this, name);
+                if (values.TryGetValue("Category", out var category) && Enum.TryParse(category, out BuiltInCategory builtIn))
+                    family.FamilyCategory = new Category(builtIn, category);
+                new FamilySymbol(this, family, name);
+            }
+            foreach (var symbol in family.SymbolIds.Select(GetElement).Where(_ => overwrite))
+                foreach (var (key, parameter) in new[] { ("Width", BuiltInParameter.FAMILY_WIDTH_PARAM), ("Height", BuiltInParameter.FAMILY_HEIGHT_PARAM) })
+                    if (values.TryGetValue(key, out var text) && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var number))
+                        symbol.get_Parameter(parameter).Initialize(number);
             return true;
         }
+
+        public bool LoadFamily(string filename, out Family family) => LoadFamily(filename, null, out family);
 
         public bool LoadFamily(string filename) => LoadFamily(filename, out _);
 
@@ -373,5 +387,13 @@ namespace Autodesk.Revit.DB
             if (_status == TransactionStatus.Started)
                 RollBack();
         }
+    }
+
+    /// <summary>
+    /// Stand-in for the choices asked when a family being loaded is in the document already.
+    /// </summary>
+    public interface IFamilyLoadOptions
+    {
+        bool OnFamilyFound(bool familyInUse, out bool overwriteParameterValues);
     }
 }

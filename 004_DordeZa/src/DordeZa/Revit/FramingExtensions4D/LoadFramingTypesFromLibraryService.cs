@@ -30,6 +30,26 @@ namespace DordeZa.Revit.FramingExtensions4D
     }
 
     /// <summary>
+    /// Loads again a family the document has already only when its parameter values are to be
+    /// overwritten; otherwise that family is left as it is.
+    /// </summary>
+    public class FamilyLoadOptions : IFamilyLoadOptions
+    {
+        private readonly bool _overwriteParameterValues;
+
+        public FamilyLoadOptions(bool overwriteParameterValues)
+        {
+            _overwriteParameterValues = overwriteParameterValues;
+        }
+
+        public bool OnFamilyFound(bool familyInUse, out bool overwriteParameterValues)
+        {
+            overwriteParameterValues = _overwriteParameterValues;
+            return _overwriteParameterValues;
+        }
+    }
+
+    /// <summary>
     /// Offers the family files of the library folder (and, when asked, of the web library) and
     /// loads the ones the user chooses into the document, in the transaction it was given.
     /// </summary>
@@ -42,6 +62,7 @@ namespace DordeZa.Revit.FramingExtensions4D
         private readonly Uri _logo;
         private bool _removeYearAndMetricSystem;
         private string _libraryPath;
+        private bool _overwriteParameters;
 
         public LoadFramingTypesFromLibraryService(UIApplication uiApp, Transaction transaction, string apiUri, Uri logo)
         {
@@ -84,9 +105,10 @@ namespace DordeZa.Revit.FramingExtensions4D
 
         /// <summary>
         /// Loads the chosen families: library files as they are, web ones after downloading them into
-        /// the library folder. Gives the number loaded.
+        /// the library folder. A family the document has already is loaded again, its parameter
+        /// values overwritten, only with overwriteParameters. Gives the number loaded.
         /// </summary>
-        public int LoadFamilies(IEnumerable<SelectItemModel<LibraryFamily>> items)
+        public int LoadFamilies(IEnumerable<SelectItemModel<LibraryFamily>> items, bool overwriteParameters)
         {
             var document = _uiApp.ActiveUIDocument.Document;
             if (_transaction.GetStatus() != TransactionStatus.Started)
@@ -104,7 +126,7 @@ namespace DordeZa.Revit.FramingExtensions4D
                 }
                 else if (!item.IsSelectedLoad)
                     continue;
-                if (document.LoadFamily(path))
+                if (document.LoadFamily(path, new FamilyLoadOptions(overwriteParameters), out _))
                     loaded++;
             }
             return loaded;
@@ -120,7 +142,7 @@ namespace DordeZa.Revit.FramingExtensions4D
             }
             if (!ChooseInWindow(items))
                 return Result.Cancelled;
-            return LoadFamilies(items) > 0 ? Result.Succeeded : Result.Failed;
+            return LoadFamilies(items, _overwriteParameters) > 0 ? Result.Succeeded : Result.Failed;
         }
 
         private bool ChooseInWindow(List<SelectItemModel<LibraryFamily>> items)
@@ -135,7 +157,9 @@ namespace DordeZa.Revit.FramingExtensions4D
             var window = new LoadFamiliesWindow { DataContext = list, Title = "Load Families" };
             if (_logo != null)
                 window.Icon = new System.Windows.Media.Imaging.BitmapImage(_logo);
-            return window.ShowDialog() == true;
+            var chosen = window.ShowDialog() == true;
+            _overwriteParameters = window.cbOverwriteParameters.IsChecked == true;
+            return chosen;
         }
     }
 }
