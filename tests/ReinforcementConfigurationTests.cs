@@ -42,7 +42,7 @@ namespace DordeZa.Tests
                 repository.Save(thick);
                 repository.SetCurrent(thick);
 
-                var reloaded = WallReinforcementRepository.GetRepository(document);
+                var reloaded = WallReinforcementRepository.GetRepository(new Document());
                 Assert.Equal(new[] { "Default", "Thick" }, reloaded.Configurations.Select(c => c.ConfigurationName));
                 Assert.Equal("Thick", reloaded.CurrentConfiguration.ConfigurationName);
                 Assert.Equal(150, reloaded.CurrentConfiguration.WallMainBars.ExternalLayerMainBarSettings.VerticalBarSettings.SpacingMainBar);

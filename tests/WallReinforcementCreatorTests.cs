@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -12,6 +13,7 @@ using DordeZa.Revit.ReinforcementTools.ReinforcementCreator;
 using DordeZa.Revit.ReinforcementTools.ReinforcementCreator.AdditionalTools;
 using DordeZa.Revit.ReinforcementTools.ReinforcementCreator.WallTools;
 using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
+using DordeZa.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Wall;
 using DordeZa.Revit.ReinforcementTools.Services;
 using Tallenex.Revit.SmartReinforcement.ReinforcementParameters;
 using Xunit;
@@ -94,6 +96,37 @@ namespace DordeZa.Tests
             model.Pick(model.Wall);
             model.Creator.ModifyWallReinforcement();
             Assert.Equal(once, Corner());
+        }
+
+        [Fact]
+        public void BarTypesChosenInTheConfiguratorReachTheBars()
+        {
+            using var model = new WallModel();
+            RebarBarType.Create(model.Document).Name = "16";
+            var repository = WallReinforcementRepository.GetRepository(model.Document);
+            foreach (var bar in new WallReinforcementConfigurationVM(repository.CurrentConfiguration).RebarBars.Where(b => b.Name.StartsWith("WallMainBars")))
+            {
+                var property = TypeDescriptor.GetProperties(bar)[nameof(RebarBar.RebarBarType)];
+                property.SetValue(bar, property.Converter.ConvertFrom("16"));
+            }
+            model.Pick(model.Wall);
+            Assert.Equal(Result.Succeeded, model.Creator.CreateWallReinforcement());
+            Assert.All(model.Bars(model.Wall).OfType<Rebar>(), b => Assert.Equal(Group(b) == WallBarPlanner.MainBars ? "16" : "12", model.Document.GetElement(b.GetTypeId()).Name));
+        }
+
+        [Fact]
+        public void TheCommonTabNamesTheConfigurationAndSwitchesItsGroups()
+        {
+            using var model = new WallModel();
+            var repository = WallReinforcementRepository.GetRepository(model.Document);
+            // The common tabs' data; the tree window's model itself needs WPF.
+            var common = new WallReinforcementConfigurationVM(repository.CurrentConfiguration).CommonSettings;
+            common.ConfigurationName = "Sheets";
+            common.CreateFabricSheets = true;
+            model.Pick(model.Wall);
+            Assert.Equal(Result.Succeeded, model.Creator.CreateWallReinforcement());
+            Assert.Equal(2, model.Bars(model.Wall).Count(b => Group(b) == WallReinforcementCreator.FabricSheets));
+            Assert.Equal("Sheets", model.Wall.LookupParameter(WallReinforcementCreator.ConfigurationParameterName).AsString());
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
+using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using DordeZa.CommonControls.UI.TreeConfiguration.Classes;
 using DordeZa.CommonControls.UI.TreeConfiguration.Views;
@@ -16,6 +18,9 @@ namespace DordeZa.Revit.ReinforcementTools.View;
 /// </summary>
 internal static class ConfigurationsWindow
 {
+    static ConfigurationsWindow() =>
+        TypeDescriptor.AddAttributes(typeof(RebarBarType), new TypeConverterAttribute(typeof(RebarBarTypeConverter)));
+
     /// <summary>
     /// With saveOnOk, OK saves the configurations and makes the chosen one current; with chooseOnly
     /// it only makes the chosen one current.

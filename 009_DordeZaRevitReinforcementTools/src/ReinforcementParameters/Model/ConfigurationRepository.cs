@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using DordeZa.CommonControls.UI.RepositoriesUI.RepositoryPath.View;
 using Autodesk.Revit.DB;
 using DordeZa.Repository.Configuration;
@@ -19,10 +20,13 @@ public class ConfigurationRepository<T> where T : ConfigurationNameAndGuid
 {
     private const string CurrentFileName = "current.txt";
 
+    private static readonly ConditionalWeakTable<Document, Dictionary<string, ConfigurationRepository<T>>> Kept =
+        new ConditionalWeakTable<Document, Dictionary<string, ConfigurationRepository<T>>>();
+
     /// <summary>
-    /// The configurations of the folder, their Revit types taken from the document.
+    /// The configurations of the folder.
     /// </summary>
-    protected ConfigurationRepository(string folder, Func<T> createDefault, Document document)
+    protected ConfigurationRepository(string folder, Func<T> createDefault)
     {
         Folder = folder;
         Directory.CreateDirectory(folder);
@@ -33,11 +37,23 @@ public class ConfigurationRepository<T> where T : ConfigurationNameAndGuid
             .ToList();
         if (Configurations.Count == 0)
             Save(createDefault());
-        foreach (var configuration in Configurations)
-            ConfigurationUtilities.CovertFromOldConfig(configuration, true, document);
         var currentPath = Path.Combine(folder, CurrentFileName);
         var currentGuid = File.Exists(currentPath) ? File.ReadAllText(currentPath).Trim() : null;
         CurrentConfiguration = Configurations.FirstOrDefault(c => c.GUID == currentGuid) ?? Configurations[0];
+    }
+
+    /// <summary>
+    /// The repository of the folder for the document, read once a session, so that the bar types
+    /// chosen in it are kept; a bar type still empty is taken from the document.
+    /// </summary>
+    protected static TRepository Keep<TRepository>(Document document, string folder, Func<string, TRepository> read) where TRepository : ConfigurationRepository<T>
+    {
+        var byFolder = Kept.GetOrCreateValue(document);
+        if (!byFolder.TryGetValue(folder, out var repository))
+            byFolder[folder] = repository = read(folder);
+        foreach (var configuration in repository.Configurations)
+            ConfigurationUtilities.CovertFromOldConfig(configuration, true, document);
+        return (TRepository)repository;
     }
 
     public string Folder { get; }

@@ -22,10 +22,10 @@ public class AdditionalReinforcementConfiguration : ConfigurationNameAndGuid
 
 public class AdditionalReinforcementRepository : ConfigurationRepository<AdditionalReinforcementConfiguration>
 {
-    private AdditionalReinforcementRepository(Document doc)
-        : base(GetFolder("Additional"), () => new AdditionalReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() }, doc)
+    private AdditionalReinforcementRepository(string folder)
+        : base(folder, () => new AdditionalReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() })
     {
     }
 
-    public static AdditionalReinforcementRepository GetRepository(Document doc) => new AdditionalReinforcementRepository(doc);
+    public static AdditionalReinforcementRepository GetRepository(Document doc) => Keep(doc, GetFolder("Additional"), folder => new AdditionalReinforcementRepository(folder));
 }

@@ -6,10 +6,10 @@ namespace DordeZa.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 
 public class WallReinforcementRepository : ConfigurationRepository<WallReinforcementConfiguration>
 {
-    private WallReinforcementRepository(Document doc)
-        : base(GetFolder("Wall"), () => new WallReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() }, doc)
+    private WallReinforcementRepository(string folder)
+        : base(folder, () => new WallReinforcementConfiguration { ConfigurationName = "Default", GUID = Guid.NewGuid().ToString() })
     {
     }
 
-    public static WallReinforcementRepository GetRepository(Document doc) => new WallReinforcementRepository(doc);
+    public static WallReinforcementRepository GetRepository(Document doc) => Keep(doc, GetFolder("Wall"), folder => new WallReinforcementRepository(folder));
 }

@@ -7,6 +7,7 @@ using Autodesk.Revit.DB.Structure;
 using DordeZa.Common.Model;
 using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using DordeZa.Revit.ReinforcementTools.Enums;
+using DordeZa.Revit.ReinforcementTools.View;
 using Tallenex.Revit.SmartReinforcement.ReinforcementParameters;
 
 namespace DordeZa.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Wall;
@@ -20,7 +21,7 @@ public class WallReinforcementConfigurationVM
     {
         Configuration = configuration;
         RebarBars = FindRebarSettings(configuration, "").Select(s => new RebarBar(s.Key, s.Value, owner)).ToList();
-        CommonSettings = new CommonSettings(configuration.CommonSettings);
+        CommonSettings = new CommonSettings(configuration);
         WallMainBars = configuration.WallMainBars;
         var straight = configuration.WallStraightBars;
         WallEdgeBars = new WallEdgeBarsVM
@@ -108,6 +109,7 @@ public class RebarBar : IRebarBarType
     public OwnerProperty Owner { get; set; }
     public bool IsRebarReset { get; set; }
 
+    [TypeConverter(typeof(RebarBarTypeConverter))]
     public DisplayModel? RebarBarType
     {
         get => _barType.GetValue(Settings) is RebarBarType type ? new DisplayModel(type.Name, type) : null;
@@ -127,12 +129,37 @@ public class OStirrupHook
 }
 
 /// <summary>
-/// The common settings, with whether the configurator shows the minimum cover.
+/// The configuration-wide settings: its name, the common settings and which groups are made,
+/// with whether the configurator shows the minimum cover.
 /// </summary>
-public class CommonSettings(WallCommonSettings settings)
+public class CommonSettings(WallReinforcementConfiguration configuration)
 {
-    public WallCommonSettings Settings { get; } = settings;
-    public Visibility MinCoverVisibility { get; set; } = Visibility.Collapsed;
+    public string ConfigurationName { get => configuration.ConfigurationName; set => configuration.ConfigurationName = value; }
+    public WallCommonSettings Settings { get; } = configuration.CommonSettings;
+    public bool CreateExternalLayerMainBars { get => configuration.WallMainBars.CreateExternalLayerMainBars; set => configuration.WallMainBars.CreateExternalLayerMainBars = value; }
+    public bool CreateInternalLayerMainBars { get => configuration.WallMainBars.CreateInternalLayerMainBars; set => configuration.WallMainBars.CreateInternalLayerMainBars = value; }
+    public bool CreateOpeningsStraightBars { get => configuration.WallStraightBars.CreateOpeningsStraightBars; set => configuration.WallStraightBars.CreateOpeningsStraightBars = value; }
+    public bool CreateDoorsStraightBars { get => configuration.WallStraightBars.CreateDoorsStraightBars; set => configuration.WallStraightBars.CreateDoorsStraightBars = value; }
+    public bool CreateWindowsStraightBars { get => configuration.WallStraightBars.CreateWindowsStraightBars; set => configuration.WallStraightBars.CreateWindowsStraightBars = value; }
+    public bool CreatePerimeterStraightBars { get => configuration.WallStraightBars.CreatePerimeterStraightBars; set => configuration.WallStraightBars.CreatePerimeterStraightBars = value; }
+    public bool CreateAdditionalStraightBars { get => configuration.WallStraightBars.CreateAdditionalStraightBars; set => configuration.WallStraightBars.CreateAdditionalStraightBars = value; }
+    public bool CreateOpeningsDiagonalBars { get => configuration.WallDiagonalBars.CreateOpeningsDiagonalBars; set => configuration.WallDiagonalBars.CreateOpeningsDiagonalBars = value; }
+    public bool CreateDoorsDiagonalBars { get => configuration.WallDiagonalBars.CreateDoorsDiagonalBars; set => configuration.WallDiagonalBars.CreateDoorsDiagonalBars = value; }
+    public bool CreateWindowsDiagonalBars { get => configuration.WallDiagonalBars.CreateWindowsDiagonalBars; set => configuration.WallDiagonalBars.CreateWindowsDiagonalBars = value; }
+    public bool CreatePerimeterDiagonalBars { get => configuration.WallDiagonalBars.CreatePerimeterDiagonalBars; set => configuration.WallDiagonalBars.CreatePerimeterDiagonalBars = value; }
+    public bool CreateOpeningsUStirrups { get => configuration.WallUStirrups.CreateOpeningsUStirrups; set => configuration.WallUStirrups.CreateOpeningsUStirrups = value; }
+    public bool CreateDoorsUStirrups { get => configuration.WallUStirrups.CreateDoorsUStirrups; set => configuration.WallUStirrups.CreateDoorsUStirrups = value; }
+    public bool CreateWindowsUStirrups { get => configuration.WallUStirrups.CreateWindowsUStirrups; set => configuration.WallUStirrups.CreateWindowsUStirrups = value; }
+    public bool CreatePerimeterUStirrups { get => configuration.WallUStirrups.CreatePerimeterUStirrups; set => configuration.WallUStirrups.CreatePerimeterUStirrups = value; }
+    public bool CreateLConnectionBars { get => configuration.WallConnections.CreateLConnectionBars; set => configuration.WallConnections.CreateLConnectionBars = value; }
+    public bool CreateTConnectionBars { get => configuration.WallConnections.CreateTConnectionBars; set => configuration.WallConnections.CreateTConnectionBars = value; }
+    public bool CreateAdditionalBars { get => configuration.WallAdditionalBars.CreateAdditionalBars; set => configuration.WallAdditionalBars.CreateAdditionalBars = value; }
+    public bool CreateFabricSheets { get => configuration.WallFabricSheets.CreateFabricSheets; set => configuration.WallFabricSheets.CreateFabricSheets = value; }
+    /// <summary>
+    /// Kept as the enum's number, so that these settings load where WPF is absent (Mono).
+    /// </summary>
+    private int _minCoverVisibility = (int)Visibility.Collapsed;
+    public Visibility MinCoverVisibility { get => (Visibility)_minCoverVisibility; set => _minCoverVisibility = (int)value; }
 }
 
 /// <summary>

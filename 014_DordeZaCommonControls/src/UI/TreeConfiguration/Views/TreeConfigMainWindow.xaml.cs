@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DordeZa.CommonControls.UI.TreeConfiguration.Classes;
@@ -29,10 +30,14 @@ namespace DordeZa.CommonControls.UI.TreeConfiguration.Views
             DataGrid.SelectedObject = null;
         }
 
+        /// <summary>
+        /// Shows the chosen node's own data, else its first tab's.
+        /// </summary>
         private void NodesTree_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             TabsControl.SelectedIndex = 0;
-            Show((e.NewValue as TreeViewNodeProvider)?.Data);
+            var node = e.NewValue as TreeViewNodeProvider;
+            Show(node?.Data ?? node?.Tabs.FirstOrDefault()?.Data);
         }
 
         private void TabsControl_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -42,7 +47,8 @@ namespace DordeZa.CommonControls.UI.TreeConfiguration.Views
         }
 
         /// <summary>
-        /// Shows the data in the property grid, its nested settings expandable.
+        /// Shows the data in the property grid, its nested settings expandable unless their type
+        /// has a converter of its own.
         /// </summary>
         private void Show(object data)
         {
@@ -55,7 +61,8 @@ namespace DordeZa.CommonControls.UI.TreeConfiguration.Views
             if (type == null || !type.IsClass || type == typeof(string) || !done.Add(type))
                 return;
             foreach (var property in type.GetProperties())
-                if (property.PropertyType.IsClass && property.PropertyType != typeof(string) && property.PropertyType.Namespace?.StartsWith("System") != true)
+                if (property.PropertyType.IsClass && property.PropertyType != typeof(string) && property.PropertyType.Namespace?.StartsWith("System") != true
+                    && TypeDescriptor.GetConverter(property.PropertyType).GetType() == typeof(TypeConverter))
                 {
                     TypeDescriptor.AddAttributes(property.PropertyType, new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
                     MakeExpandable(property.PropertyType, done);
