@@ -23,6 +23,7 @@ public class FaceBarPlanner(AdditionalReinforcementConfiguration configuration, 
     private double Spacing => WallBarPlanner.Ft(configuration.SpacingFaceBar);
     private BarSpec Spec => BarSpec.Of(configuration.FaceBarRebar);
     private readonly WallFrame _frame = ((host?.Location as LocationCurve)?.Curve is Line) ? new WallFrame(host) : null;
+    private List<WallOpening> _openings;
 
     /// <summary>
     /// The pieces of the straight bars outside the host wall's openings.
@@ -31,8 +32,9 @@ public class FaceBarPlanner(AdditionalReinforcementConfiguration configuration, 
     {
         if (_frame == null)
             return new[] { b };
+        _openings ??= WallOpening.GetOpenings(_frame);
         XYZ a = b.Curves[0].GetEndPoint(0), run = b.Curves[0].GetEndPoint(1) - a;
-        return Intervals.Subtract(0, 1, WallBarPlanner.InOpenings(_frame, WallOpening.GetOpenings(_frame), a, a + run), 0)
+        return Intervals.Subtract(0, 1, WallBarPlanner.InOpenings(_frame, _openings, a, a + run), 0)
             .Select(p => PlannedBar.Through(b.Group, b.Spec, b.Normal, a + run * p.Start, a + run * p.End)).Where(p => p != null);
     }).ToList();
 
