@@ -68,7 +68,7 @@ public class WallReinforcementCreator
 
     public Result PartialUpdateWallReinforcement()
     {
-        var walls = RebarWatcherUpdater.TakeChangedWalls(Doc).Select(Doc.GetElement).OfType<Wall>().Where(IsReinforced).ToList();
+        var walls = RebarWatcherUpdater.GetChangedWalls(Doc).Select(Doc.GetElement).OfType<Wall>().Where(IsReinforced).ToList();
         return walls.Count == 0 ? Fail("No reinforced wall has changed since its bars were made.") : ReinforceAll(walls, ConfigurationOfWall());
     }
 
@@ -178,7 +178,7 @@ public class WallReinforcementCreator
     /// </summary>
     private bool HasCornerBars(Wall other, XYZ at, double reach) =>
         WallElements(other).OfType<Rebar>().Where(b => b.LookupParameter(GroupParameterName).AsString() == WallBarPlanner.LConnection)
-            .Any(b => b.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0).Any(c => Math.Sqrt(Math.Pow(c.GetEndPoint(0).X - at.X, 2) + Math.Pow(c.GetEndPoint(0).Y - at.Y, 2)) <= reach));
+            .Any(b => b.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0).Any(c => WallJoin.Flat(c.GetEndPoint(0) - at) <= reach));
 
     public static bool IsReinforced(Wall wall) => !string.IsNullOrEmpty(wall.LookupParameter(ConfigurationParameterName).AsString());
 

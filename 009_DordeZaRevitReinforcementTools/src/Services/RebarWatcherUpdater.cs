@@ -44,7 +44,7 @@ public class RebarWatcherUpdater : IUpdater
     /// The walls of the document that changed since their bars were made; Forget drops them
     /// once their bars are made again.
     /// </summary>
-    public static List<ElementId> TakeChangedWalls(Document document) => ChangedWalls.GetOrCreateValue(document).ToList();
+    public static List<ElementId> GetChangedWalls(Document document) => ChangedWalls.GetOrCreateValue(document).ToList();
 
     /// <summary>
     /// Forgets the walls whose bars were just made.

@@ -218,7 +218,9 @@ namespace Autodesk.Revit.DB
                     family.FamilyCategory = new Category(builtIn, category);
                 new FamilySymbol(this, family, name);
             }
-            foreach (var symbol in family.SymbolIds.Select(GetElement).Where(_ => overwrite))
+            if (!overwrite)
+                return true;
+            foreach (var symbol in family.SymbolIds.Select(GetElement))
                 foreach (var (key, parameter) in new[] { ("Width", BuiltInParameter.FAMILY_WIDTH_PARAM), ("Height", BuiltInParameter.FAMILY_HEIGHT_PARAM) })
                     if (values.TryGetValue(key, out var text) && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var number))
                         symbol.get_Parameter(parameter).Initialize(number);

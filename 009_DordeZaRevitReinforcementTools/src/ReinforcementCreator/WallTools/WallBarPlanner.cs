@@ -68,11 +68,13 @@ public class WallBarPlanner
             double t0 = 0, t1 = 1;
             foreach (var (at, run, low, high) in new[] { (f.Along(a), f.Along(b) - f.Along(a), o.Left, o.Right), (a.Z - f.Origin.Z, b.Z - a.Z, o.Bottom, o.Top) })
             {
-                double u = (low - at) / run, v = (high - at) / run;
                 if (Math.Abs(run) < 1e-9)
+                {
                     t1 = at > low + 1e-6 && at < high - 1e-6 ? t1 : -1;
-                else
-                    (t0, t1) = (Math.Max(t0, Math.Min(u, v)), Math.Min(t1, Math.Max(u, v)));
+                    continue;
+                }
+                double u = (low - at) / run, v = (high - at) / run;
+                (t0, t1) = (Math.Max(t0, Math.Min(u, v)), Math.Min(t1, Math.Max(u, v)));
             }
             if (t1 - t0 > 1e-9)
                 inside.Add((t0, t1));
@@ -152,12 +154,14 @@ public class WallBarPlanner
             double from = Math.Max(cut, (vertical ? o.Bottom : o.Left) - a), to = Math.Min((vertical ? _f.Height : _f.Length) - cut, (vertical ? o.Top : o.Right) + a);
             if (!(vertical ? Inside(pos, 0) : Inside(0, pos)))
                 continue;
+            var spec = BarSpec.Of(s.OpeningStraightBarRebar);
+            var pieces = Intervals.Subtract(from, to, Holes(pos, vertical, 0), 2 * cut);
             foreach (var side in new[] { 1, -1 })
             {
                 double y = side * (_f.Width / 2 - FaceCover(cover.CoverOnPlaneStraightBar));
-                foreach (var piece in Intervals.Subtract(from, to, Holes(pos, vertical, 0), 2 * cut))
-                    if (vertical) Add(EdgeBars, BarSpec.Of(s.OpeningStraightBarRebar), _f.Y, _f.Point(pos, y, piece.Start), _f.Point(pos, y, piece.End));
-                    else Add(EdgeBars, BarSpec.Of(s.OpeningStraightBarRebar), _f.Y, _f.Point(piece.Start, y, pos), _f.Point(piece.End, y, pos));
+                foreach (var piece in pieces)
+                    if (vertical) Add(EdgeBars, spec, _f.Y, _f.Point(pos, y, piece.Start), _f.Point(pos, y, piece.End));
+                    else Add(EdgeBars, spec, _f.Y, _f.Point(piece.Start, y, pos), _f.Point(piece.End, y, pos));
             }
         }
     }

@@ -44,5 +44,8 @@ public class WallJoin
         return joins;
     }
 
-    private static double Flat(XYZ v) => Math.Sqrt(v.X * v.X + v.Y * v.Y);
+    /// <summary>
+    /// The length of the vector in plan.
+    /// </summary>
+    internal static double Flat(XYZ v) => Math.Sqrt(v.X * v.X + v.Y * v.Y);
 }

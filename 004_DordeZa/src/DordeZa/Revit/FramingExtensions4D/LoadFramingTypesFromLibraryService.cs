@@ -62,7 +62,6 @@ namespace DordeZa.Revit.FramingExtensions4D
         private readonly Uri _logo;
         private bool _removeYearAndMetricSystem;
         private string _libraryPath;
-        private bool _overwriteParameters;
 
         public LoadFramingTypesFromLibraryService(UIApplication uiApp, Transaction transaction, string apiUri, Uri logo)
         {
@@ -140,12 +139,16 @@ namespace DordeZa.Revit.FramingExtensions4D
                 TaskDialog.Show("Load Families", "There are no families in " + _libraryPath + ".");
                 return Result.Failed;
             }
-            if (!ChooseInWindow(items))
+            var (chosen, overwriteParameters) = ChooseInWindow(items);
+            if (!chosen)
                 return Result.Cancelled;
-            return LoadFamilies(items, _overwriteParameters) > 0 ? Result.Succeeded : Result.Failed;
+            return LoadFamilies(items, overwriteParameters) > 0 ? Result.Succeeded : Result.Failed;
         }
 
-        private bool ChooseInWindow(List<SelectItemModel<LibraryFamily>> items)
+        /// <summary>
+        /// Whether the user chose to load, and whether loaded families get their parameter values overwritten.
+        /// </summary>
+        private (bool chosen, bool overwriteParameters) ChooseInWindow(List<SelectItemModel<LibraryFamily>> items)
         {
             var list = new MultiSelectItemsWithColumnCaptions<LibraryFamily>
             {
@@ -157,9 +160,7 @@ namespace DordeZa.Revit.FramingExtensions4D
             var window = new LoadFamiliesWindow { DataContext = list, Title = "Load Families" };
             if (_logo != null)
                 window.Icon = new System.Windows.Media.Imaging.BitmapImage(_logo);
-            var chosen = window.ShowDialog() == true;
-            _overwriteParameters = window.cbOverwriteParameters.IsChecked == true;
-            return chosen;
+            return (window.ShowDialog() == true, window.cbOverwriteParameters.IsChecked == true);
         }
     }
 }
