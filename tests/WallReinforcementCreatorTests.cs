@@ -6,7 +6,9 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
+using DordeZa.Common.Model;
 using DordeZa.Revit.ReinforcementTools;
+using DordeZa.Revit.ReinforcementTools.ConfigUtilities;
 using DordeZa.Revit.ReinforcementTools.ExternalEventHandlers;
 using DordeZa.Revit.ReinforcementTools.RebarHost;
 using DordeZa.Revit.ReinforcementTools.ReinforcementCreator;
@@ -127,6 +129,27 @@ namespace DordeZa.Tests
             Assert.Equal(Result.Succeeded, model.Creator.CreateWallReinforcement());
             Assert.Equal(2, model.Bars(model.Wall).Count(b => Group(b) == WallReinforcementCreator.FabricSheets));
             Assert.Equal("Sheets", model.Wall.LookupParameter(WallReinforcementCreator.ConfigurationParameterName).AsString());
+        }
+
+        [Fact]
+        public void CancelInTheConfiguratorPutsTheConfigurationBack()
+        {
+            using var model = new WallModel();
+            RebarBarType.Create(model.Document).Name = "16";
+            var configuration = WallReinforcementRepository.GetRepository(model.Document).CurrentConfiguration;
+            var name = configuration.ConfigurationName;
+            // What ConfigurationsWindow.Show keeps when it opens and calls on Cancel; the window itself needs WPF.
+            var restore = ConfigurationUtilities.Remember(configuration);
+            var edited = new WallReinforcementConfigurationVM(configuration);
+            edited.CommonSettings.ConfigurationName = "Cancelled";
+            edited.CommonSettings.CreateFabricSheets = true;
+            edited.RebarBars.First().RebarBarType = new DisplayModel("16", new FilteredElementCollector(model.Document).OfClass(typeof(RebarBarType)).First(t => t.Name == "16"));
+            restore();
+            model.Pick(model.Wall);
+            Assert.Equal(Result.Succeeded, model.Creator.CreateWallReinforcement());
+            Assert.DoesNotContain(model.Bars(model.Wall), b => Group(b) == WallReinforcementCreator.FabricSheets);
+            Assert.All(model.Bars(model.Wall).OfType<Rebar>(), b => Assert.Equal("12", model.Document.GetElement(b.GetTypeId()).Name));
+            Assert.Equal(name, model.Wall.LookupParameter(WallReinforcementCreator.ConfigurationParameterName).AsString());
         }
 
         [Fact]

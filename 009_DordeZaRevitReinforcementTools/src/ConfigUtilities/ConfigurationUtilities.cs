@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -39,10 +40,30 @@ public static class ConfigurationUtilities
         type.IsClass && type != typeof(string) && type.GetConstructor(Type.EmptyTypes) != null
         && !typeof(Element).IsAssignableFrom(type) && !typeof(IEnumerable).IsAssignableFrom(type);
 
+    /// <summary>
+    /// What puts every value of the configuration back as it is now, its settings groups' and
+    /// bar types included, keeping the groups themselves.
+    /// </summary>
+    public static Action Remember(object settings)
+    {
+        Action restore = () => { };
+        foreach (var property in Properties(settings))
+        {
+            var value = property.GetValue(settings);
+            restore += () => property.SetValue(settings, value);
+            if (value != null && IsSettingsType(property.PropertyType))
+                restore += Remember(value);
+        }
+        return restore;
+    }
+
+    private static IEnumerable<PropertyInfo> Properties(object settings) =>
+        settings.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+            .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0);
+
     private static void Fill(object settings, RebarBarType barType, bool markResetBars)
     {
-        foreach (var property in settings.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                     .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
+        foreach (var property in Properties(settings))
         {
             var value = property.GetValue(settings);
             if (property.PropertyType == typeof(RebarBarType))

@@ -23,13 +23,16 @@ internal static class ConfigurationsWindow
 
     /// <summary>
     /// With saveOnOk, OK saves the configurations and makes the chosen one current; with chooseOnly
-    /// it only makes the chosen one current.
+    /// it only makes the chosen one current. Cancel puts every configuration back as it was.
     /// </summary>
     public static void Show<T>(UIApplication uiApp, string title, ConfigurationRepository<T> repository,
         bool saveOnOk, bool chooseOnly, Func<T, TreeWindowVM> createModel) where T : ConfigurationNameAndGuid, new()
     {
         var window = new TreeConfigMainWindow(createModel(repository.CurrentConfiguration)) { Title = title };
         var manager = window.RepositoryManager;
+        Action restore = () => { };
+        foreach (var configuration in repository.Configurations)
+            restore += ConfigurationUtilities.Remember(configuration);
         void Refresh(T chosen)
         {
             manager.ConfigurationsComboBox.ItemsSource = null;
@@ -44,12 +47,14 @@ internal static class ConfigurationsWindow
             var created = new T { ConfigurationName = "New configuration", GUID = Guid.NewGuid().ToString() };
             ConfigurationUtilities.CovertFromOldConfig(created, false, uiApp.ActiveUIDocument.Document);
             repository.Save(created);
+            restore += ConfigurationUtilities.Remember(created);
             Refresh(created);
         };
         manager.CopyRequested += (_, _) =>
         {
             var copy = Copy(Chosen(), uiApp);
             repository.Save(copy);
+            restore += ConfigurationUtilities.Remember(copy);
             Refresh(copy);
         };
         manager.DeleteRequested += (_, _) =>
@@ -59,7 +64,10 @@ internal static class ConfigurationsWindow
             Refresh(repository.CurrentConfiguration);
         };
         if (window.ShowDialog() != true)
+        {
+            restore();
             return;
+        }
         if (saveOnOk && !chooseOnly)
             foreach (var configuration in repository.Configurations)
                 repository.Save(configuration);
