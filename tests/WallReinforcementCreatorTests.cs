@@ -135,7 +135,8 @@ namespace DordeZa.Tests
         public void CancelInTheConfiguratorPutsTheConfigurationBack()
         {
             using var model = new WallModel();
-            RebarBarType.Create(model.Document).Name = "16";
+            var sixteen = RebarBarType.Create(model.Document);
+            sixteen.Name = "16";
             var configuration = WallReinforcementRepository.GetRepository(model.Document).CurrentConfiguration;
             var name = configuration.ConfigurationName;
             // What ConfigurationsWindow.Show keeps when it opens and calls on Cancel; the window itself needs WPF.
@@ -143,7 +144,8 @@ namespace DordeZa.Tests
             var edited = new WallReinforcementConfigurationVM(configuration);
             edited.CommonSettings.ConfigurationName = "Cancelled";
             edited.CommonSettings.CreateFabricSheets = true;
-            edited.RebarBars.First().RebarBarType = new DisplayModel("16", new FilteredElementCollector(model.Document).OfClass(typeof(RebarBarType)).First(t => t.Name == "16"));
+            foreach (var bar in edited.RebarBars)
+                bar.RebarBarType = new DisplayModel("16", sixteen);
             restore();
             model.Pick(model.Wall);
             Assert.Equal(Result.Succeeded, model.Creator.CreateWallReinforcement());
