@@ -10,6 +10,7 @@ using Autodesk.Revit.UI;
 using DordeZa.Licensing;
 using DordeZa.Licensing.Licences;
 using DordeZa.Revit.MenuBuilder.Ribbon;
+using DordeZa.Revit.ReinforcementTools.Model.Wall;
 using DordeZa.Utilities.AppDomainUtils;
 using DordeZa.Utilities.SerializationUtils;
 using Tallenex.Products;
@@ -152,6 +153,7 @@ namespace DordeZa.Tests
             var configuration = new WallReinforcementConfiguration { ConfigurationName = "Thick walls", GUID = "g-1" };
             configuration.WallDiagonalBars.OpeningDiagonalBarSettings.OpeningDiagonalBarLength.LengthDiagonalBar = 900;
             configuration.WallDiagonalBars.OpeningDiagonalBarSettings.OpeningDiagonalBarRebar.RebarBarTypeDiagonalBar = RebarBarType.Create(document);
+            configuration.WallUStirrups.DoorUStirrupSettings.TopOpeningUStirrupSettings.UStirrupRebar.RebarStartHookOrientationUStirrup = RebarTerminationOrientation.Left;
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             configuration.SaveOpeningReinforcementConfiguration(path);
 
@@ -159,6 +161,7 @@ namespace DordeZa.Tests
             Assert.Equal(("Thick walls", "g-1"), (read.ConfigurationName, read.GUID));
             Assert.Equal(900, read.WallDiagonalBars.OpeningDiagonalBarSettings.OpeningDiagonalBarLength.LengthDiagonalBar);
             Assert.Null(read.WallDiagonalBars.OpeningDiagonalBarSettings.OpeningDiagonalBarRebar.RebarBarTypeDiagonalBar);
+            Assert.Equal(RebarHookOrientation.Left, BarSpec.Of(read.WallUStirrups.DoorUStirrupSettings.TopOpeningUStirrupSettings.UStirrupRebar).StartOrientation);
         }
 
         [Fact]

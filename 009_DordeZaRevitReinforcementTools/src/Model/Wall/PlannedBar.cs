@@ -28,11 +28,8 @@ public class BarSpec(RebarStyle style, RebarBarType barType, RebarHookType start
     public static BarSpec Of(WallDiagonalBarRebarSettings s) => new(s.RebarStyleDiagonalBar, s.RebarBarTypeDiagonalBar,
         s.RebarStartHookTypeDiagonalBar, s.RebarEndHookTypeDiagonalBar, s.RebarStartHookOrientationDiagonalBar, s.RebarEndHookOrientationDiagonalBar);
 
-    /// <summary>
-    /// The start hook's orientation of a U-stirrup is not public, so it keeps its default, Right.
-    /// </summary>
     public static BarSpec Of(WallUStirrupRebarSettings s) => new(s.RebarStyleUStirrup, s.RebarBarTypeUStirrup,
-        s.RebarStartHookTypeUStirrup, s.RebarEndHookTypeUStirrup, RebarTerminationOrientation.Right, s.RebarEndHookOrientationUStirrup);
+        s.RebarStartHookTypeUStirrup, s.RebarEndHookTypeUStirrup, s.RebarStartHookOrientationUStirrup, s.RebarEndHookOrientationUStirrup);
 }
 
 /// <summary>

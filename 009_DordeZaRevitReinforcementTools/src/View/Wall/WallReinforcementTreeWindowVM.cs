@@ -276,12 +276,16 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
                 NotifyCollectionChangedEventArgs e)
             {
                 if (e.Action == NotifyCollectionChangedAction.Add)
+                {
+                    // New items go where the collection put them; an add that gives no index appends.
+                    int index = e.NewStartingIndex < 0 ? _from.Items.Count : e.NewStartingIndex;
                     foreach (object newItem in e.NewItems)
                     {
                         // Each new item is wrapped in a CustomItemInConfig; an item that is not a
                         // CustomJoinItemWithType is passed on as null.
-                        _from.Items.Add(new CustomItemInConfig(newItem as CustomJoinItemWithType));
+                        _from.Items.Insert(index++, new CustomItemInConfig(newItem as CustomJoinItemWithType));
                     }
+                }
                 else if (e.Action == NotifyCollectionChangedAction.Remove)
                 {
                     // Every removed item deletes at the same starting index, because each RemoveAt

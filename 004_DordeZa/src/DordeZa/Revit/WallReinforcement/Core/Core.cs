@@ -236,8 +236,8 @@ namespace DordeZa.Revit.WallReinforcement.Core
 
         /// <summary>
         /// Commits and assimilates the group into one undo entry named after the action when Result
-        /// is Succeeded. Any other Result rolls everything back. Errors are swallowed so the group
-        /// is still closed.
+        /// is Succeeded. Any other Result, or a failed commit, rolls everything back; other errors
+        /// are swallowed.
         /// </summary>
         private void PostCommandActions()
         {
@@ -279,13 +279,17 @@ namespace DordeZa.Revit.WallReinforcement.Core
                     }
                     catch (Exception e)
                     {
-
+                        // A failed commit fails the command: it is reported, and the group is
+                        // rolled back below instead of assimilated.
+                        Result = Result.Failed;
+                        MessageBox.Show(e.ToString(), ConfigAppDomain.GetComponentName(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     }
                     // Merges all transactions in the group into one undo step.
-                    _transactionGroup.Assimilate();
+                    if (Result == Result.Succeeded)
+                        _transactionGroup.Assimilate();
                 }
 
-                else
+                if (Result != Result.Succeeded)
                 {
                     try
                     {

@@ -54,7 +54,7 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
         public RebarStyle RebarStyleUStirrup { get; set; } = RebarStyle.StirrupTie;
         [XmlIgnore]
         public RebarBarType RebarBarTypeUStirrup { get; set; }
-        RebarTerminationOrientation RebarStartHookOrientationUStirrup { get; set; } = RebarTerminationOrientation.Right;
+        public RebarTerminationOrientation RebarStartHookOrientationUStirrup { get; set; } = RebarTerminationOrientation.Right;
         [XmlIgnore]
         public RebarHookType RebarStartHookTypeUStirrup { get; set; }
         public RebarTerminationOrientation RebarEndHookOrientationUStirrup { get; set; } = RebarTerminationOrientation.Right;
