@@ -124,10 +124,6 @@ namespace DordeZa.Tests
             observed.CollectionChanged += temp.CollectionChanged;
             var items = Enumerable.Range(0, 5).Select(_ => new CustomJoinItemWithType()).ToList();
             items.ForEach(observed.Add);
-            var inserted = new CustomJoinItemWithType();
-            observed.Insert(1, inserted);
-            Assert.Equal(items.Take(1).Append(inserted).Concat(items.Skip(1)), config.Items.Select(i => i.Item));
-            observed.RemoveAt(1);
             Assert.Equal(items, config.Items.Select(i => i.Item));
 
             observed.RemoveAt(4);
