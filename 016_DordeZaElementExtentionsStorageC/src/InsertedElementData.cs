@@ -42,7 +42,7 @@ namespace DordeZa.ElementExtentions.StorageClasses
                 {
                     if (i.InsertedElement.UniqueId == Inserted.UniqueId)
                     {
-                        Items.Remove(i as InsertedElementDataItem);
+                        Items.Remove(i);
                         // Returning at once stops the foreach from advancing over the changed
                         // list, which would throw, so only the first matching pair is removed.
                         return;

@@ -15,7 +15,7 @@ namespace DordeZa.CommonControls.LoadFamilies
         public string DisplayColumnCaption { get; set; }
 
         private List<SelectItemModel<T>> _items = new List<SelectItemModel<T>>();
-        public List<SelectItemModel<T>> Items//イベントを発生させます
+        public List<SelectItemModel<T>> Items
         {
             get
             {

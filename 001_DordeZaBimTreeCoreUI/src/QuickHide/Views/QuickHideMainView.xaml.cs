@@ -37,7 +37,7 @@ namespace DordeZa.BimTreeCore.UI.QuickHide.Views
         {
             // DataContext stays null until SetModel is called, so the Loaded handler then skips
             // ViewLoaded.
-            if ((QuickHideRepresenterModel) DataContext != null)
+            if (DataContext != null)
                 ((QuickHideRepresenterModel) DataContext).ViewLoaded();
             // Unhooked after the first run, because Loaded fires again each time the pane
             // re-enters the visual tree.

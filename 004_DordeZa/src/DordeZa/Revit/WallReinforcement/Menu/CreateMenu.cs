@@ -92,12 +92,7 @@ namespace DordeZa.Revit.WallReinforcement.Menu
 
         private static Bitmap GetImageFromResource(string name)
         {
-            var data = Properties.Resources.ResourceManager.GetObject(name);
-            if (data != null)
-            {
-                return data as Bitmap;
-            }
-            else return null;
+            return Properties.Resources.ResourceManager.GetObject(name) as Bitmap;
         }
     }
 }
