@@ -116,18 +116,18 @@ namespace DordeZa.Tests
         }
 
         [Fact]
-        public void TempKeepsConfigurationItemsInStepWithTheCollection()
+        public void ConfigItemsSynchronizerKeepsConfigurationItemsInStepWithTheCollection()
         {
             var config = new CustomConfigBaseBase();
-            var temp = new WallReinforcementTreeWindowVm.Temp(config);
+            var synchronizer = new WallReinforcementTreeWindowVm.ConfigItemsSynchronizer(config);
             var observed = new ObservableCollection<CustomJoinItemWithType>();
-            observed.CollectionChanged += temp.CollectionChanged;
+            observed.CollectionChanged += synchronizer.CollectionChanged;
             var items = Enumerable.Range(0, 5).Select(_ => new CustomJoinItemWithType()).ToList();
             items.ForEach(observed.Add);
             Assert.Equal(items, config.Items.Select(i => i.Item));
 
             observed.RemoveAt(4);
-            temp.CollectionChanged(observed, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, new List<object> { items[1], items[2] }, 1));
+            synchronizer.CollectionChanged(observed, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, new List<object> { items[1], items[2] }, 1));
             Assert.Equal(new[] { items[0], items[3] }, config.Items.Select(i => i.Item));
         }
 

@@ -43,7 +43,7 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
             // previous one is loaded, so the user is not warned again each time the same
             // configuration is reopened.
             if (_isLoadedNewConfiguration)
-                GetObjectRebarTypes(_reinfConfigVM);
+                ShowRebarTypeWarnings(_reinfConfigVM);
             InitTabs();
         }
 
@@ -57,11 +57,11 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
             var wallCovers = new TreeWindowTabs(Localization.GetString("labelWallRebarCovers", "Wall Rebar Covers"),
                 "WallReinforcementCoversTab") { Data = _reinfConfigVM.CommonSettings };
 
-            var coverMinCover = new TreeWindowTabs(Localization.GetString("labelGrouping", "Grouping"),
+            var grouping = new TreeWindowTabs(Localization.GetString("labelGrouping", "Grouping"),
                 "WallReinforcementGroupingTab") { Data = _reinfConfigVM.CommonSettings };
 
             var commonNode = new TreeViewNodeProvider(Localization.GetString("labelCommonSettings", "Common settings"),
-                new ObservableCollectionEx<ITreeViewTabProvider> { commonSettings, wallCovers, coverMinCover },
+                new ObservableCollectionEx<ITreeViewTabProvider> { commonSettings, wallCovers, grouping },
                 "Common");
             commonNode.ImageResourceName = "pack://application:,,,/DordeZa.Revit.ReinforcementTools;component\\Resources\\Icon_common_settings.png";
 
@@ -253,7 +253,7 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
         /// Takes an object so any configuration view model can be passed through to the warning
         /// service.
         /// </summary>
-        private static void GetObjectRebarTypes(object propValue)
+        private static void ShowRebarTypeWarnings(object propValue)
         {
             RebarResetWarningService.ShowWarningsForConfiguration(propValue);
         }
@@ -261,12 +261,12 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
         /// Keeps a configuration item list in step with an observed collection by handling Add and
         /// Remove change events.
         /// </summary>
-        public class Temp
+        public class ConfigItemsSynchronizer
         {
-            private CustomConfigBaseBase _from;
-            public Temp(CustomConfigBaseBase from)
+            private CustomConfigBaseBase _config;
+            public ConfigItemsSynchronizer(CustomConfigBaseBase config)
             {
-                _from = from;
+                _config = config;
             }
             /// <summary>
             /// Only Add and Remove are handled; replace, move and reset leave the item list as it
@@ -278,12 +278,12 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
                 if (e.Action == NotifyCollectionChangedAction.Add)
                 {
                     // New items go where the collection put them; an add that gives no index appends.
-                    int index = e.NewStartingIndex < 0 ? _from.Items.Count : e.NewStartingIndex;
+                    int index = e.NewStartingIndex < 0 ? _config.Items.Count : e.NewStartingIndex;
                     foreach (object newItem in e.NewItems)
                     {
                         // Each new item is wrapped in a CustomItemInConfig; an item that is not a
                         // CustomJoinItemWithType is passed on as null.
-                        _from.Items.Insert(index++, new CustomItemInConfig(newItem as CustomJoinItemWithType));
+                        _config.Items.Insert(index++, new CustomItemInConfig(newItem as CustomJoinItemWithType));
                     }
                 }
                 else if (e.Action == NotifyCollectionChangedAction.Remove)
@@ -291,9 +291,9 @@ namespace DordeZa.Revit.ReinforcementTools.View.Wall
                     // Every removed item deletes at the same starting index, because each RemoveAt
                     // shifts the following items down; removing two items from index 3 deletes at
                     // index 3 twice.
-                    foreach (dynamic newItem in e.OldItems)
+                    foreach (object oldItem in e.OldItems)
                     {
-                        _from.Items.RemoveAt(e.OldStartingIndex);
+                        _config.Items.RemoveAt(e.OldStartingIndex);
                     }
                 }
 

@@ -4,8 +4,8 @@ using System.Xml.Serialization;
 namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
 {
     /// <summary>
-    /// Diagonal bar settings for openings and for the wall perimeter. Each of the two flags
-    /// switches its group on or off independently of the other.
+    /// Diagonal bar settings for openings and for the wall perimeter. Each flag switches its group
+    /// on or off independently of the others.
     /// </summary>
     public class WallDiagonalReinforcementConfiguration
     {

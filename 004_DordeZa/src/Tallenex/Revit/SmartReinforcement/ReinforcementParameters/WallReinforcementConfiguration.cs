@@ -4,8 +4,8 @@ using DordeZa.Utilities.SerializationUtils;
 namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
 {
     /// <summary>
-    /// Root of the saved file. Name and GUID come from the base class, and the three bar groups
-    /// come from the properties below.
+    /// Root of the saved file. Name and GUID come from the base class, and the bar groups come
+    /// from the properties below.
     /// </summary>
     public class WallReinforcementConfiguration : ConfigurationNameAndGuid
     {
@@ -29,9 +29,7 @@ namespace Tallenex.Revit.SmartReinforcement.ReinforcementParameters
 
             // If the result is of another type, the as cast yields null instead of throwing, so
             // callers must handle null.
-            var repConf = Serializer.DeserializeXml(typeof(WallReinforcementConfiguration), fullPath, false, false) as WallReinforcementConfiguration;
-
-            return repConf;
+            return Serializer.DeserializeXml(typeof(WallReinforcementConfiguration), fullPath, false, false) as WallReinforcementConfiguration;
         }
     }
 }
