@@ -19,14 +19,14 @@ public class WallBarPlanner
     public const string MainBars = "Main bars", EdgeBars = "Edge bars", DiagonalBars = "Diagonal bars", UStirrups = "U-stirrups",
         LConnection = "L connection", TConnection = "T connection", AdditionalBars = "Additional bars";
 
-    private readonly WallFrame _f;
+    private readonly WallFrame _frame;
     private readonly List<WallOpening> _openings;
     private readonly WallReinforcementConfiguration _c;
     private readonly List<PlannedBar> _bars = new List<PlannedBar>();
 
     public WallBarPlanner(WallFrame frame, List<WallOpening> openings, WallReinforcementConfiguration configuration)
     {
-        _f = frame;
+        _frame = frame;
         _openings = openings;
         _c = configuration;
     }
@@ -52,7 +52,7 @@ public class WallBarPlanner
     private void Add(string group, BarSpec spec, XYZ normal, params XYZ[] points)
     {
         var bar = PlannedBar.Through(group, spec, normal, points);
-        if (bar != null && !points.Zip(points.Skip(1), (a, b) => InOpenings(_f, _openings, a, b).Count).Any(n => n > 0))
+        if (bar != null && !points.Zip(points.Skip(1), (a, b) => InOpenings(_frame, _openings, a, b).Count).Any(n => n > 0))
             _bars.Add(bar);
     }
 
@@ -82,7 +82,7 @@ public class WallBarPlanner
         return inside;
     }
 
-    private bool Inside(double x, double z) => x >= -1e-9 && x <= _f.Length + 1e-9 && z >= -1e-9 && z <= _f.Height + 1e-9;
+    private bool Inside(double x, double z) => x >= -1e-9 && x <= _frame.Length + 1e-9 && z >= -1e-9 && z <= _frame.Height + 1e-9;
 
     public List<PlannedBar> Plan(IEnumerable<WallJoin> joins)
     {
@@ -121,15 +121,15 @@ public class WallBarPlanner
     /// </summary>
     private void PlanMainBars(WallLayerMainBarSettings layer, int side)
     {
-        double y = side * (_f.Width / 2 - FaceCover(layer.CoverOnPlaneMainBar)), e = Ft(layer.CoverFromEdgesMainBar);
+        double y = side * (_frame.Width / 2 - FaceCover(layer.CoverOnPlaneMainBar)), e = Ft(layer.CoverFromEdgesMainBar);
         var vertical = BarSpec.Of(layer.VerticalBarSettings.MainBarRebar);
-        foreach (var x in Steps(e, _f.Length - e, Ft(layer.VerticalBarSettings.SpacingMainBar)))
-            foreach (var piece in Intervals.Subtract(e, _f.Height - e, Holes(x, true, e), 2 * e))
-                Add(MainBars, vertical, _f.Y, _f.Point(x, y, piece.Start), _f.Point(x, y, piece.End));
+        foreach (var x in Steps(e, _frame.Length - e, Ft(layer.VerticalBarSettings.SpacingMainBar)))
+            foreach (var piece in Intervals.Subtract(e, _frame.Height - e, Holes(x, true, e), 2 * e))
+                Add(MainBars, vertical, _frame.Y, _frame.Point(x, y, piece.Start), _frame.Point(x, y, piece.End));
         var horizontal = BarSpec.Of(layer.HorizontalBarSettings.MainBarRebar);
-        foreach (var z in Steps(e, _f.Height - e, Ft(layer.HorizontalBarSettings.SpacingMainBar)))
-            foreach (var piece in Intervals.Subtract(e, _f.Length - e, Holes(z, false, e), 2 * e))
-                Add(MainBars, horizontal, _f.Y, _f.Point(piece.Start, y, z), _f.Point(piece.End, y, z));
+        foreach (var z in Steps(e, _frame.Height - e, Ft(layer.HorizontalBarSettings.SpacingMainBar)))
+            foreach (var piece in Intervals.Subtract(e, _frame.Length - e, Holes(z, false, e), 2 * e))
+                Add(MainBars, horizontal, _frame.Y, _frame.Point(piece.Start, y, z), _frame.Point(piece.End, y, z));
     }
 
     /// <summary>
@@ -151,17 +151,17 @@ public class WallBarPlanner
             var cover = s.OpeningStraightBarCover;
             double a = Ft(s.OpeningStraightBarLength.LengthAnchorageStraightBar), cut = Ft(cover.CoverEndCutStraightBar);
             double pos = at + outward * Ft(cover.CoverFromPlane1StraightBar);
-            double from = Math.Max(cut, (vertical ? o.Bottom : o.Left) - a), to = Math.Min((vertical ? _f.Height : _f.Length) - cut, (vertical ? o.Top : o.Right) + a);
+            double from = Math.Max(cut, (vertical ? o.Bottom : o.Left) - a), to = Math.Min((vertical ? _frame.Height : _frame.Length) - cut, (vertical ? o.Top : o.Right) + a);
             if (!(vertical ? Inside(pos, 0) : Inside(0, pos)))
                 continue;
             var spec = BarSpec.Of(s.OpeningStraightBarRebar);
             var pieces = Intervals.Subtract(from, to, Holes(pos, vertical, 0), 2 * cut);
             foreach (var side in new[] { 1, -1 })
             {
-                double y = side * (_f.Width / 2 - FaceCover(cover.CoverOnPlaneStraightBar));
+                double y = side * (_frame.Width / 2 - FaceCover(cover.CoverOnPlaneStraightBar));
                 foreach (var piece in pieces)
-                    if (vertical) Add(EdgeBars, spec, _f.Y, _f.Point(pos, y, piece.Start), _f.Point(pos, y, piece.End));
-                    else Add(EdgeBars, spec, _f.Y, _f.Point(piece.Start, y, pos), _f.Point(piece.End, y, pos));
+                    if (vertical) Add(EdgeBars, spec, _frame.Y, _frame.Point(pos, y, piece.Start), _frame.Point(pos, y, piece.End));
+                    else Add(EdgeBars, spec, _frame.Y, _frame.Point(piece.Start, y, pos), _frame.Point(piece.End, y, pos));
             }
         }
     }
@@ -176,13 +176,13 @@ public class WallBarPlanner
         var spec = BarSpec.Of(p.PerimeterStraightBarRebar);
         foreach (var side in new[] { 1, -1 })
         {
-            double y = side * (_f.Width / 2 - FaceCover(cover.CoverOnPlaneStraightBar));
-            foreach (var z in new[] { d, _f.Height - d })
-                foreach (var piece in Intervals.Subtract(cut, _f.Length - cut, Holes(z, false, d), 2 * cut))
-                    Add(EdgeBars, spec, _f.Y, _f.Point(piece.Start, y, z), _f.Point(piece.End, y, z));
-            foreach (var x in new[] { d, _f.Length - d })
-                foreach (var piece in Intervals.Subtract(cut, _f.Height - cut, Holes(x, true, d), 2 * cut))
-                    Add(EdgeBars, spec, _f.Y, _f.Point(x, y, piece.Start), _f.Point(x, y, piece.End));
+            double y = side * (_frame.Width / 2 - FaceCover(cover.CoverOnPlaneStraightBar));
+            foreach (var z in new[] { d, _frame.Height - d })
+                foreach (var piece in Intervals.Subtract(cut, _frame.Length - cut, Holes(z, false, d), 2 * cut))
+                    Add(EdgeBars, spec, _frame.Y, _frame.Point(piece.Start, y, z), _frame.Point(piece.End, y, z));
+            foreach (var x in new[] { d, _frame.Length - d })
+                foreach (var piece in Intervals.Subtract(cut, _frame.Height - cut, Holes(x, true, d), 2 * cut))
+                    Add(EdgeBars, spec, _frame.Y, _frame.Point(x, y, piece.Start), _frame.Point(x, y, piece.End));
         }
     }
 
@@ -212,7 +212,7 @@ public class WallBarPlanner
             return;
         var p = diagonal.PerimeterDiagonalBarSettings;
         double pc = Ft(p.PerimeterDiagonalBarCover.CoverFromEdgesDiagonalBar), step = Ft(p.PerimeterDiagonalBarLength.LengthDiagonalBar) / Math.Sqrt(2);
-        foreach (var (x, z, sx, sz) in new[] { (0.0, 0.0, 1, 1), (_f.Length, 0.0, -1, 1), (0.0, _f.Height, 1, -1), (_f.Length, _f.Height, -1, -1) })
+        foreach (var (x, z, sx, sz) in new[] { (0.0, 0.0, 1, 1), (_frame.Length, 0.0, -1, 1), (0.0, _frame.Height, 1, -1), (_frame.Length, _frame.Height, -1, -1) })
         {
             // Along the corner's bisector, into the wall.
             double x1 = x + sx * pc, z1 = z + sz * pc, x2 = x1 + sx * step, z2 = z1 + sz * step;
@@ -225,8 +225,8 @@ public class WallBarPlanner
     {
         foreach (var side in new[] { 1, -1 })
         {
-            double y = side * (_f.Width / 2 - FaceCover(coverOnPlane));
-            Add(group, spec, _f.Y, _f.Point(a.x, y, a.z), _f.Point(b.x, y, b.z));
+            double y = side * (_frame.Width / 2 - FaceCover(coverOnPlane));
+            Add(group, spec, _frame.Y, _frame.Point(a.x, y, a.z), _frame.Point(b.x, y, b.z));
         }
     }
 
@@ -248,10 +248,10 @@ public class WallBarPlanner
         if (!u.CreatePerimeterUStirrups)
             return;
         var p = u.PerimeterUStirrupSettings;
-        PlanStirrupsAlong(p.VerticalPerimeterUStirrupSettings, true, 0, 0, 0, _f.Height);
-        PlanStirrupsAlong(p.VerticalPerimeterUStirrupSettings, true, _f.Length, 0, 0, _f.Height);
-        PlanStirrupsAlong(p.HorizontalPerimeterUStirrupSettings, false, 0, 0, 0, _f.Length);
-        PlanStirrupsAlong(p.HorizontalPerimeterUStirrupSettings, false, _f.Height, 0, 0, _f.Length);
+        PlanStirrupsAlong(p.VerticalPerimeterUStirrupSettings, true, 0, 0, 0, _frame.Height);
+        PlanStirrupsAlong(p.VerticalPerimeterUStirrupSettings, true, _frame.Length, 0, 0, _frame.Height);
+        PlanStirrupsAlong(p.HorizontalPerimeterUStirrupSettings, false, 0, 0, 0, _frame.Length);
+        PlanStirrupsAlong(p.HorizontalPerimeterUStirrupSettings, false, _frame.Height, 0, 0, _frame.Length);
     }
 
     /// <summary>
@@ -264,18 +264,18 @@ public class WallBarPlanner
     {
         var cover = s.UStirrupCover;
         double a = Ft(s.UStirrupLength.LengthASegmentUStirrup), off = Ft(s.UStirrupLength.OffsetForUStirrups), c = Ft(cover.CoverFromEdgesUStirrup);
-        double limit = vertical ? _f.Length : _f.Height;
+        double limit = vertical ? _frame.Length : _frame.Height;
         int away = outward != 0 ? outward : at < limit / 2 ? 1 : -1;
         double baseAt = outward != 0 ? at + outward * c : at + away * c, legEnd = baseAt + away * a;
-        double yE = _f.Width / 2 - FaceCover(cover.CoverFromPlaneUStirrup1), yI = -(_f.Width / 2 - FaceCover(cover.CoverFromPlaneUStirrup2));
+        double yE = _frame.Width / 2 - FaceCover(cover.CoverFromPlaneUStirrup1), yI = -(_frame.Width / 2 - FaceCover(cover.CoverFromPlaneUStirrup2));
         var spec = BarSpec.Of(s.UStirrupRebar);
         foreach (var t in Steps(from + off, to - off, Ft(s.UStirrupLength.SpacingForUStirrups)))
         {
             double bx = vertical ? baseAt : t, bz = vertical ? t : baseAt, lx = vertical ? legEnd : t, lz = vertical ? t : legEnd;
             if (!Inside(lx, lz) || !Inside(bx, bz) || _openings.Any(o => bx > o.Left && bx < o.Right && bz > o.Bottom && bz < o.Top))
                 continue;
-            Add(UStirrups, spec, vertical ? XYZ.BasisZ : _f.X,
-                _f.Point(lx, yE, lz), _f.Point(bx, yE, bz), _f.Point(bx, yI, bz), _f.Point(lx, yI, lz));
+            Add(UStirrups, spec, vertical ? XYZ.BasisZ : _frame.X,
+                _frame.Point(lx, yE, lz), _frame.Point(bx, yE, bz), _frame.Point(bx, yI, bz), _frame.Point(lx, yI, lz));
         }
     }
 
@@ -283,7 +283,7 @@ public class WallBarPlanner
     {
         var connections = _c.WallConnections;
         XYZ j = join.Point, u = join.Inward, d = join.Along;
-        double w = _f.Width / 2, w2 = join.OtherWidth / 2;
+        double w = _frame.Width / 2, w2 = join.OtherWidth / 2;
         if (join.IsT)
         {
             if (!connections.CreateTConnectionBars || !connections.TConnectionSettings.SideSettings.CreateConnectionBars)
@@ -292,10 +292,10 @@ public class WallBarPlanner
             double c = Ft(t.CoverConnectionBar), leg = Ft(t.LengthLegConnectionBar);
             foreach (var side in new[] { 1, -1 })
             {
-                var face = _f.Y * side;
+                var face = _frame.Y * side;
                 var corner = j - u * (w2 - c) + face * (w - c);
                 var along = face.DotProduct(d) >= 0 ? d : -d;
-                foreach (var z in Steps(c, _f.Height - c, Ft(t.SpacingConnectionBar)))
+                foreach (var z in Steps(c, _frame.Height - c, Ft(t.SpacingConnectionBar)))
                     Add(TConnection, BarSpec.Of(t.ConnectionBarRebar), XYZ.BasisZ, Up(corner + u * leg, z), Up(corner, z), Up(corner + along * leg, z));
             }
             return;
@@ -308,7 +308,7 @@ public class WallBarPlanner
             if (!settings.CreateConnectionBars) continue;
             double c = Ft(settings.CoverConnectionBar), leg = Ft(settings.LengthLegConnectionBar), s = inner ? 1 : -1;
             var corner = j + d * (s * (w - c)) + u * (s * (w2 - c));
-            foreach (var z in Steps(c, _f.Height - c, Ft(settings.SpacingConnectionBar)))
+            foreach (var z in Steps(c, _frame.Height - c, Ft(settings.SpacingConnectionBar)))
                 Add(LConnection, BarSpec.Of(settings.ConnectionBarRebar), XYZ.BasisZ, Up(corner + u * leg, z), Up(corner, z), Up(corner + d * leg, z));
         }
         foreach (var (settings, inner) in new[] { (l.BOuter, false), (l.BInner, true) })
@@ -316,17 +316,17 @@ public class WallBarPlanner
             if (!settings.CreateConnectionBars) continue;
             double c = Ft(settings.CoverConnectionBar), s = inner ? 1 : -1;
             var corner = j + d * (s * (w - c)) + u * (s * (w2 - c));
-            Add(LConnection, BarSpec.Of(settings.ConnectionBarRebar), _f.X, Up(corner, c), Up(corner, _f.Height - c));
+            Add(LConnection, BarSpec.Of(settings.ConnectionBarRebar), _frame.X, Up(corner, c), Up(corner, _frame.Height - c));
         }
     }
 
-    private XYZ Up(XYZ point, double z) => new XYZ(point.X, point.Y, _f.Origin.Z + z);
+    private XYZ Up(XYZ point, double z) => new XYZ(point.X, point.Y, _frame.Origin.Z + z);
 
     private void PlanAdditionalBars(WallAdditionalBarSettings s)
     {
         double e = Ft(s.CoverFromEdgesAdditionalBar);
-        foreach (var z in Steps(Ft(s.OffsetAdditionalBar), _f.Height - e, Ft(s.SpacingAdditionalBar)).Take(s.NumberOfAdditionalBars))
-            foreach (var piece in Intervals.Subtract(e, _f.Length - e, Holes(z, false, e), 2 * e))
-                Add(AdditionalBars, BarSpec.Of(s.AdditionalBarRebar), _f.Y, _f.Point(piece.Start, 0, z), _f.Point(piece.End, 0, z));
+        foreach (var z in Steps(Ft(s.OffsetAdditionalBar), _frame.Height - e, Ft(s.SpacingAdditionalBar)).Take(s.NumberOfAdditionalBars))
+            foreach (var piece in Intervals.Subtract(e, _frame.Length - e, Holes(z, false, e), 2 * e))
+                Add(AdditionalBars, BarSpec.Of(s.AdditionalBarRebar), _frame.Y, _frame.Point(piece.Start, 0, z), _frame.Point(piece.End, 0, z));
     }
 }
