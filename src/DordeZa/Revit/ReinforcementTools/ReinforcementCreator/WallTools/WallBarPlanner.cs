@@ -21,14 +21,14 @@ public class WallBarPlanner
 
     private readonly WallFrame _frame;
     private readonly List<WallOpening> _openings;
-    private readonly WallReinforcementConfiguration _c;
+    private readonly WallReinforcementConfiguration _configuration;
     private readonly List<PlannedBar> _bars = new List<PlannedBar>();
 
     public WallBarPlanner(WallFrame frame, List<WallOpening> openings, WallReinforcementConfiguration configuration)
     {
         _frame = frame;
         _openings = openings;
-        _c = configuration;
+        _configuration = configuration;
     }
 
     public static double Ft(double millimetres) => millimetres / 304.8;
@@ -36,7 +36,7 @@ public class WallBarPlanner
     /// <summary>
     /// A cover from a wall face: never less than the configuration's minimum cover.
     /// </summary>
-    private double FaceCover(double millimetres) => Math.Max(Ft(millimetres), Ft(_c.CommonSettings.MinCover));
+    private double FaceCover(double millimetres) => Math.Max(Ft(millimetres), Ft(_configuration.CommonSettings.MinCover));
 
     private static IEnumerable<double> Steps(double from, double to, double spacing)
     {
@@ -86,10 +86,10 @@ public class WallBarPlanner
 
     public List<PlannedBar> Plan(IEnumerable<WallJoin> joins)
     {
-        var main = _c.WallMainBars;
+        var main = _configuration.WallMainBars;
         if (main.CreateExternalLayerMainBars) PlanMainBars(main.ExternalLayerMainBarSettings, 1);
         if (main.CreateInternalLayerMainBars) PlanMainBars(main.InternalLayerMainBarSettings, -1);
-        var straight = _c.WallStraightBars;
+        var straight = _configuration.WallStraightBars;
         foreach (var o in _openings)
         {
             var (settings, create) = ByKind(o, (straight.DoorStraightBarSettings, straight.CreateDoorsStraightBars),
@@ -102,7 +102,7 @@ public class WallBarPlanner
         PlanUStirrups();
         foreach (var join in joins)
             PlanConnection(join);
-        if (_c.WallAdditionalBars.CreateAdditionalBars) PlanAdditionalBars(_c.WallAdditionalBars.AdditionalBarSettings);
+        if (_configuration.WallAdditionalBars.CreateAdditionalBars) PlanAdditionalBars(_configuration.WallAdditionalBars.AdditionalBarSettings);
         return _bars;
     }
 
@@ -188,7 +188,7 @@ public class WallBarPlanner
 
     private void PlanDiagonalBars()
     {
-        var diagonal = _c.WallDiagonalBars;
+        var diagonal = _configuration.WallDiagonalBars;
         foreach (var o in _openings)
         {
             var (settings, create) = ByKind(o, (diagonal.DoorDiagonalBarSettings, diagonal.CreateDoorsDiagonalBars),
@@ -232,7 +232,7 @@ public class WallBarPlanner
 
     private void PlanUStirrups()
     {
-        var u = _c.WallUStirrups;
+        var u = _configuration.WallUStirrups;
         foreach (var o in _openings)
         {
             var (settings, create) = ByKind(o, (u.DoorUStirrupSettings, u.CreateDoorsUStirrups),
@@ -281,7 +281,7 @@ public class WallBarPlanner
 
     private void PlanConnection(WallJoin join)
     {
-        var connections = _c.WallConnections;
+        var connections = _configuration.WallConnections;
         XYZ j = join.Point, u = join.Inward, d = join.Along;
         double w = _frame.Width / 2, w2 = join.OtherWidth / 2;
         if (join.IsT)
